@@ -1,0 +1,45 @@
+using System;
+using System.Windows.Forms;
+
+namespace TradeClientAppSell
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+
+            TradeClientAppSell.Library.Global.IsWriteLog = true;
+            TradeClientAppSell.Library.Global.M_ResourceManager = System.Resources.ResourceManager.CreateFileBasedResourceManager("Zenvovel.ch", "", null);
+
+            PluginInterface.Configuration cfg = new PluginInterface.Configuration();
+            TradeClientAppSell.Library.Global.HTConfig = cfg.getSection("Trade"); //获取Trade标签的内容
+
+            //获取或设置是否输出日志，如果输出日志将日志保存到当前目录/log目录下。            
+            TradeClientAppSell.Library.Global.TradeLibrary = new HttpTrade.Zenvovel.MEBS.Lib.TradeLibrary();
+            TradeClientAppSell.Library.Global.TradeLibrary.IsWriteLog = true;
+
+            TradeClientAppSell.Library.Global.TradeLibrary.CommunicationUrl = "http://172.16.2.94:16935/tradeweb/httpXmlServlet";
+
+            TradeClientAppSell.Library.Global.TradeLibrary.Initialize();//初始化交易对象
+
+            TradeInterface.Zenvovel.DataVO.LogonRequestVO dataVO = new TradeInterface.Zenvovel.DataVO.LogonRequestVO();
+            dataVO.UserID = "000001";
+            dataVO.Password = "11111111";
+
+            TradeClientAppSell.Library.Global.UserID = dataVO.UserID;
+            TradeClientAppSell.Library.Global.Password = dataVO.Password;
+            TradeClientAppSell.Library.Global.RegisterWord = dataVO.RegisterWord;
+
+            TradeInterface.Zenvovel.DataVO.ResponseVO resVO = TradeClientAppSell.Library.Global.TradeLibrary.Logon(dataVO);
+            TradeClientAppSell.Library.Global.TradeLibrary.CheckUser(dataVO.UserID);   
+            Application.Run(new MainForm());
+        }
+    }
+}
