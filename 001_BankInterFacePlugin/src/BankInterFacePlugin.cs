@@ -8,7 +8,6 @@ namespace BankInterFacePlugin
     using System.Reflection;
     using System.Windows.Forms;
     using System.Xml;
-    using ToolsLibrary.IO;
     using ToolsLibrary.util;
 
     public class BankInterfacePlugin : IPlugin

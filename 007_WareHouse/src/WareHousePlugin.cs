@@ -3,9 +3,8 @@ using System.Collections;
 using System.Xml;
 using System.Windows.Forms;
 using ToolsLibrary.util;
-using ToolsLibrary.IO;
 using PluginInterface;
-using TradeInterface.Gnnt.DataVO;
+using TradeInterface.Zenvovel.DataVO;
 using HttpTrade.Zenvovel.MEBS.Lib;
 using PreventAttack;
 

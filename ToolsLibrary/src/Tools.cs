@@ -38,8 +38,16 @@ namespace ToolsLibrary.util
         }
         public static bool StrToBool(string str)
         {
+            return StrToBool(str, false);
+        }
+        public static bool StrToBool(string str, bool defValue)
+        {
             str = (str ?? "").Trim();
-            return str == "1" || str.Equals("true", StringComparison.OrdinalIgnoreCase);
+            if (str == "1" || str.Equals("true", StringComparison.OrdinalIgnoreCase))
+                return true;
+            if (str == "0" || str.Equals("false", StringComparison.OrdinalIgnoreCase))
+                return false;
+            return defValue;
         }
     }
 }
