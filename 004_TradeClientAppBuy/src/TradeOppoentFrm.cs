@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TradeClientAppBuy.Library;
+using TradeClientAppSell.Library;
 
 namespace TradeClientAppBuy
 {
@@ -21,7 +21,7 @@ namespace TradeClientAppBuy
         /// </summary>
         private void TradeOppoentFrm_Load(object sender, EventArgs e)
         {
-            this.Icon = ((System.Drawing.Icon)(TradeClientAppBuy.Library.Global.M_ResourceManager.GetObject("Logo.ico")));
+            this.Icon = ((System.Drawing.Icon)(TradeClientAppSell.Library.Global.M_ResourceManager.GetObject("Logo.ico")));
 
             // Runs at Load, after the constructor's InitializeComponent has created every label it
             // writes to.

@@ -56,7 +56,7 @@ namespace TradeClientAppSell
             drNew["AutoID"] = "2";
 			dt.Rows.Add(drNew);
             // This hides the AutoID column on dgPreDelegate, whatever grid was passed in.
-            dgPreDelegate.Columns["AutoId"].Visible = false; 
+            dgPreDelegate.Columns["AutoID"].Visible = false; 
 		}
 		#endregion
 

@@ -6,7 +6,6 @@ using System.Threading;
 using TradeInterface.Zenvovel.DataVO;
 using System.Xml.XPath;
 using System.Data;
-using TradeInterface.Zenvovel.Client;
 using TradeClientAppSell.Library;
 
 

@@ -10,18 +10,12 @@ using System.Data;
 
 using Microsoft.Win32;
 
-using TradeClientAppSell.Dao;
 using TradeClientAppSell.Library;
 
 // 程序集ToolsLibrary的命名空间
-using ToolsLibrary;
-using ToolsLibrary.xmlO;
 using ToolsLibrary.util;
-using ToolsLibrary.log;
-using ToolsLibrary.file;
 
 // 程序集TradeInterface的命名空间
-using TradeInterface;
 using TradeInterface.Zenvovel.DataVO;
 
 

@@ -25,7 +25,8 @@ namespace TradeClientAppSell
             TradeClientAppSell.Library.Global.TradeLibrary = new HttpTrade.Zenvovel.MEBS.Lib.TradeLibrary();
             TradeClientAppSell.Library.Global.TradeLibrary.IsWriteLog = true;
 
-            TradeClientAppSell.Library.Global.TradeLibrary.CommunicationUrl = "http://172.16.2.94:16935/tradeweb/httpXmlServlet";
+            TradeClientAppSell.Library.Global.TradeLibrary.CommunicationUrl = (string)TradeClientAppSell.Library.Global.HTConfig["CommunicationUrl"];
+            TradeClientAppSell.Library.Global.TradeLibrary.MyEncrypthelper = new EncryptInterface.EncryptInterface();
 
             TradeClientAppSell.Library.Global.TradeLibrary.Initialize();//初始化交易对象
 

@@ -395,7 +395,7 @@ namespace TradeServer
                 var b = g.Where(l => l.BS == 1).ToList();
                 var s = g.Where(l => l.BS == 2).ToList();
                 long bq = b.Sum(l => l.Qty), sq = s.Sum(l => l.Qty);
-                rep.ResultList.HoldingInfoList.Add(new M_HoldingInfo { CommodityID = g.Key.ID, CustomerID = u.Firm.Customer, BuyHolding = bq, SellHolding = sq,
+                rep.ResultList.HoldingInfoList.Add(new M_HoldingInfo { CommodityID = g.Key.ID, CustomerID = u.Firm.Customer, BuyHolding = bq, SellHolding = sq, BuyVHolding = Closable(u.Firm, g.Key, 2), SellVHolding = Closable(u.Firm, g.Key, 1),
                     BuyAverage = bq == 0 ? 0 : b.Sum(l => l.Price * l.Qty) / bq, SellAverage = sq == 0 ? 0 : s.Sum(l => l.Price * l.Qty) / sq,
                     Bail = g.Sum(l => Amount(l.Comm, l.Price, l.Qty) * l.Comm.Margin), FloatingLP = Floating(g), MarketValue = Amount(g.Key, Last(g.Key), bq + sq) });
             }

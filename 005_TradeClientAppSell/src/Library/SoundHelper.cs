@@ -1,0 +1,9 @@
+namespace TradeClientAppSell.Library
+{
+    /// <summary>
+    /// 新成交的提示音
+    /// </summary>
+    public class SoundHelper
+    {
+    }
+}
