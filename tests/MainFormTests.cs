@@ -14,16 +14,16 @@ using Xunit;
 
 // 客户端主窗体（005）按 Program 的方式对交易服务器替身启动：窗体在自己的 STA 线程上运行，
 // 处理程序在窗体线程上调用；弹出的确认框、提示框由窗体线程上的定时器按“确定”关闭并记下其文字
-public class MainFormTests : TestEnv
+public class MainFormEnv : TestEnv
 {
     static readonly string AppDir = BinDir;
-    MainForm form;
+    protected MainForm form;
     Thread ui;
-    readonly List<string> dialogs = new List<string>();
+    protected readonly List<string> dialogs = new List<string>();
 
     readonly int busy = Busy();
 
-    MainForm Start(Action<XmlDataSet> seed = null)
+    protected MainForm Start(Action<XmlDataSet> seed = null)
     {
         foreach (string f in new[] { "ItemInfo.xml", "PreDelegate.xml", "PreDelegate.xsd", "Commodity.xml", "Commodity.xsd", "Transactions.xml", "Transactions.xsd" })
             File.Copy(Path.Combine(AppDir, f), f, true);
@@ -78,21 +78,21 @@ public class MainFormTests : TestEnv
         base.Dispose();
     }
 
-    T C<T>(string name) { return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form); }
-    T UI<T>(Func<T> f) { return (T)form.Invoke(f); }
-    void UI(Action a) { form.Invoke(a); }
-    void Call(string handler, object e = null)
+    protected T C<T>(string name) { return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form); }
+    protected T UI<T>(Func<T> f) { return (T)form.Invoke(f); }
+    protected void UI(Action a) { form.Invoke(a); }
+    protected void Call(string handler, object e = null)
     {
         UI(() => typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new[] { form, e ?? EventArgs.Empty }));
     }
-    void Until(Func<bool> cond)
+    protected void Until(Func<bool> cond)
     {
         for (int i = 0; i < 150 && !UI(cond); i++) Thread.Sleep(100);
         Assert.True(UI(cond));
     }
-    string Info { get { return UI(() => C<ToolStripStatusLabel>("info").Text); } }
+    protected string Info { get { return UI(() => C<ToolStripStatusLabel>("info").Text); } }
 
-    void Entry(string commodity, decimal price, decimal qty, bool buy = true, bool open = true)
+    protected void Entry(string commodity, decimal price, decimal qty, bool buy = true, bool open = true)
     {
         UI(() =>
         {
@@ -105,22 +105,25 @@ public class MainFormTests : TestEnv
         });
     }
 
-    List<OrderInfo> Orders()
+    protected List<OrderInfo> Orders()
     {
         return Global.TradeLibrary.AllOrderQuery(new OrderQueryRequestVO { UserID = "000001" }).OrderInfoList ?? new List<OrderInfo>();
     }
 
-    DataGridView Pre { get { return C<DataGridView>("dgPreDelegate"); } }
-    List<string> PreIDs() { return UI(() => Pre.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["TransactionsCode"].Value + ":" + r.Cells[1].Value).ToList()); }
+    protected DataGridView Pre { get { return C<DataGridView>("dgPreDelegate"); } }
+    protected List<string> PreIDs() { return UI(() => Pre.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["TransactionsCode"].Value + ":" + r.Cells[1].Value).ToList()); }
 
-    void AddPre(string commodity, decimal price, decimal qty)
+    protected void AddPre(string commodity, decimal price, decimal qty)
     {
         int n = UI(() => Pre.Rows.Count);
         Entry(commodity, price, qty);
         Call("buttonAddPre_Click");
         Until(() => Info == "信息提示：添加预埋委托成功！" && Pre.Rows.Count > n);
     }
+}
 
+public class MainFormTests : MainFormEnv
+{
     [Fact]
     public void Start_ShowsMarketsCommoditiesUserAndClock()
     {

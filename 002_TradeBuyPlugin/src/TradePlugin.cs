@@ -5,13 +5,11 @@ using System.Reflection;
 using System.Xml;
 using System.Collections;
 using ToolsLibrary.util;
-using ToolsLibrary.IO;
-using ToolsLibrary.Cryptograhpic;
 using PluginInterface;
 using HttpTrade.Zenvovel.MEBS.Lib;
 using TradeInterface.Zenvovel.DataVO;
-using TradeClientAppBuy;
-using TradeClientAppBuy.Library;
+using TradeClientAppSell;
+using TradeClientAppSell.Library;
 using PreventAttack;
 
 namespace TradeBuyPlugin
@@ -110,7 +108,7 @@ namespace TradeBuyPlugin
         public string Version
         {
             //显示交易程序集的版本
-            get { return Assembly.GetExecutingAssembly().GetName().Version.ToString() + "[" + TradeClientAppBuy.Library.InterFace.AssemblyVersion + "]"; }
+            get { return Assembly.GetExecutingAssembly().GetName().Version.ToString() + "[" + TradeClientAppSell.Library.InterFace.AssemblyVersion + "]"; }
         }
 
         /// <summary>
@@ -326,12 +324,12 @@ namespace TradeBuyPlugin
 
             // The Trade section is read again on each rebuild, and Global is set before the
             // library so both share one logging switch.
-            TradeClientAppBuy.Library.Global.IsWriteLog = Tools.StrToBool((string)myHost.ConfigurationInfo.getSection("Trade")["IsWriteLog"]);
+            TradeClientAppSell.Library.Global.IsWriteLog = Tools.StrToBool((string)myHost.ConfigurationInfo.getSection("Trade")["IsWriteLog"]);
             tradeLibrary = new TradeLibrary();
             tradeLibrary.CommunicationUrl = myCommunicationUrl;
 
             tradeLibrary.MyEncrypthelper = myHost.MyEncryptHelper;
-            tradeLibrary.IsWriteLog = TradeClientAppBuy.Library.Global.IsWriteLog;
+            tradeLibrary.IsWriteLog = TradeClientAppSell.Library.Global.IsWriteLog;
             tradeLibrary.Initialize();
         }
 
@@ -599,18 +597,18 @@ namespace TradeBuyPlugin
                     {
 
 
-                        TradeClientAppBuy.Library.Global.HTConfig = myHost.ConfigurationInfo.getSection("Trade");
+                        TradeClientAppSell.Library.Global.HTConfig = myHost.ConfigurationInfo.getSection("Trade");
 
-                        TradeClientAppBuy.Library.Global.M_ResourceManager = myHost.SysResourceManager;
+                        TradeClientAppSell.Library.Global.M_ResourceManager = myHost.SysResourceManager;
 
-                        TradeClientAppBuy.Library.Global.UserID = myHost.SysLogonInfo.TraderID;
+                        TradeClientAppSell.Library.Global.UserID = myHost.SysLogonInfo.TraderID;
 
-                        TradeClientAppBuy.Library.Global.Password = myHost.SysLogonInfo.Password;
+                        TradeClientAppSell.Library.Global.Password = myHost.SysLogonInfo.Password;
 
-                        TradeClientAppBuy.Library.Global.RegisterWord = myHost.SysLogonInfo.RegisterWord;
+                        TradeClientAppSell.Library.Global.RegisterWord = myHost.SysLogonInfo.RegisterWord;
 
 
-                        TradeClientAppBuy.Library.Global.TradeLibrary = tradeLibrary;
+                        TradeClientAppSell.Library.Global.TradeLibrary = tradeLibrary;
 
                         setScreenSize();//分辨率设置
                         try
@@ -668,14 +666,14 @@ namespace TradeBuyPlugin
             // The host recognises the request by this name and content, so both strings must match
             // what the host expects.
             fromInfo.InfoName = "LockTradeForm";
-            fromInfo.InfoType = PluginInfoType.Response;
+            fromInfo.InfoType = PluginInfoType.CLIENT_REQUESTSERVER;
 
             fromInfo.InfoContent = "Lock";
 
             myHost.Feedback(fromInfo, this);
         }
 
-        private void mainForm_KLineEvent(object sender, TradeClientAppBuy.Library.InterFace.CommodityInfoEventArgs e)
+        private void mainForm_KLineEvent(object sender, TradeClientAppSell.Library.InterFace.CommodityInfoEventArgs e)
         {
             //打开k线图
             PluginCommunicateInfo fromInfo = new PluginCommunicateInfo();
@@ -683,20 +681,20 @@ namespace TradeBuyPlugin
             // The event supplies the info name, so the host chooses the chart type; the content is
             // the commodity code.
             fromInfo.InfoName = e.EventInfo;
-            fromInfo.InfoType = PluginInfoType.Response;
+            fromInfo.InfoType = PluginInfoType.CLIENT_REQUESTSERVER;
 
             fromInfo.InfoContent = e.CommodityCode;
 
             myHost.Feedback(fromInfo, this);
         }
 
-        private void mainForm_MinLineEvent(object sender, TradeClientAppBuy.Library.InterFace.CommodityInfoEventArgs e)
+        private void mainForm_MinLineEvent(object sender, TradeClientAppSell.Library.InterFace.CommodityInfoEventArgs e)
         {
             //打开分时图
             PluginCommunicateInfo fromInfo = new PluginCommunicateInfo();
 
             fromInfo.InfoName = e.EventInfo; ;
-            fromInfo.InfoType = PluginInfoType.Response;
+            fromInfo.InfoType = PluginInfoType.CLIENT_REQUESTSERVER;
 
             fromInfo.InfoContent = e.CommodityCode;
 
@@ -766,7 +764,7 @@ namespace TradeBuyPlugin
         public void AcceptInfo(PluginCommunicateInfo pluginCommunicateInfo, IPlugin Plugin)
         {
             // Only HQSelCommodity requests are handled; every other message is ignored.
-            if (pluginCommunicateInfo.InfoName.Equals("HQSelCommodity") && pluginCommunicateInfo.InfoType == PluginInfoType.Request)
+            if (pluginCommunicateInfo.InfoName.Equals("HQSelCommodity") && pluginCommunicateInfo.InfoType == PluginInfoType.SERVER_SENDCLIENT)
             {
                 try
                 {

@@ -637,7 +637,7 @@ namespace TradeClientAppSell
         {
             if (tradeDataSet != null)
             {
-                DataView dataView = new DataView(tradeDataSet.Tables["Trade"]);
+                DataView dataView = tradeDataSet.Tables["Trade"].DefaultView;
 
                 string strFilter = " 1=1 ";
                 if (comboCommodityF3.SelectedIndex != 0)
@@ -736,7 +736,7 @@ namespace TradeClientAppSell
         {
             if (tradeSumDataSet != null)
             {
-                DataView dataView = new DataView(tradeSumDataSet.Tables["TradeSum"]);
+                DataView dataView = tradeSumDataSet.Tables["TradeSum"].DefaultView;
                 string strFilter = " 1=1 ";
                 if (comboCommodityF3.SelectedIndex != 0)
                 {

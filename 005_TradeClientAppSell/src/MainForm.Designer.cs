@@ -209,6 +209,14 @@ namespace TradeClientAppSell
             this.toolStripButtonAbout.Text = "关于";
             this.toolStripButtonExit.Name = "toolStripButtonExit";
             this.toolStripButtonExit.Text = "退出";
+            this.toolStripButtonOrder.Click += new System.EventHandler(this.toolStripButtonOrder_Click);
+            this.toolStripButtonBill.Click += new System.EventHandler(this.toolStripButtonBill_Click);
+            this.toolStripButtonMsg.Click += new System.EventHandler(this.toolStripButtonMsg_Click);
+            this.toolStripButtonLock.Click += new System.EventHandler(this.toolStripButtonLock_Click);
+            this.toolStripButtonHelp.Click += new System.EventHandler(this.toolStripButtonHelp_Click);
+            this.toolStripButtonAbout.Click += new System.EventHandler(this.toolStripButtonAbout_Click);
+            this.toolStripButtonExit.Click += new System.EventHandler(this.toolStripButtonExit_Click);
+            this.helpProvider.HelpNamespace = "Help.htm";
             // 
             // statusInfo
             // 
@@ -242,6 +250,7 @@ namespace TradeClientAppSell
             this.tabMain.Controls.AddRange(new Control[] { this.TabPageF2, this.TabPageF3, this.TabPageF4, this.TabPageF5, this.TabPageF6, this.TabPageF8, this.TabPageF9 });
             this.tabMain.Selecting += new TabControlCancelEventHandler(this.tabMain_Selecting);
             this.tabMain.SelectedIndexChanged += new System.EventHandler(this.tabMain_SelectedIndexChanged);
+            this.tabMain.SelectedIndexChanged += new System.EventHandler(this.OrderFilter_Share);
             this.MenuRefresh.Name = "MenuRefresh";
             this.MenuRefresh.Items.Add(this.ToolStripMenuItem);
             this.ToolStripMenuItem.Name = "ToolStripMenuItem";
@@ -262,11 +271,13 @@ namespace TradeClientAppSell
             this.comboCommodityF2.Name = "comboCommodityF2";
             this.comboCommodityF2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboCommodityF2.SetBounds(68, 16, 80, 20);
+            this.comboCommodityF2.SelectedIndexChanged += new System.EventHandler(this.OrderFilter_Changed);
             this.labelTrancF2.Name = "labelTrancF2";
             this.labelTrancF2.SetBounds(156, 20, 60, 16);
             this.comboTrancF2.Name = "comboTrancF2";
             this.comboTrancF2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboTrancF2.SetBounds(218, 16, 80, 20);
+            this.comboTrancF2.SelectedIndexChanged += new System.EventHandler(this.OrderFilter_Changed);
             this.groupBoxF2_1.Name = "groupBoxF2_1";
             this.groupBoxF2_1.SetBounds(306, 6, 130, 36);
             this.groupBoxF2_1.Controls.AddRange(new Control[] { this.radioAllF2, this.radioCancelF2 });
@@ -275,12 +286,16 @@ namespace TradeClientAppSell
             this.radioAllF2.SetBounds(6, 13, 58, 18);
             this.radioCancelF2.Name = "radioCancelF2";
             this.radioCancelF2.SetBounds(66, 13, 60, 18);
+            this.radioCancelF2.CheckedChanged += new System.EventHandler(this.OrderFilter_Changed);
             this.buttonSelF2.Name = "buttonSelF2";
             this.buttonSelF2.SetBounds(442, 15, 60, 23);
+            this.buttonSelF2.Click += new System.EventHandler(this.buttonSel_Query);
             this.buttonAllF2.Name = "buttonAllF2";
             this.buttonAllF2.SetBounds(506, 15, 60, 23);
+            this.buttonAllF2.Click += new System.EventHandler(this.buttonAllF2_Click);
             this.buttonCancelF2.Name = "buttonCancelF2";
             this.buttonCancelF2.SetBounds(570, 15, 60, 23);
+            this.buttonCancelF2.Click += new System.EventHandler(this.buttonCancelF2_Click);
             this.dgAllOrder.Name = "dgAllOrder";
             this.dgAllOrder.Dock = DockStyle.Fill;
             this.dgAllOrder.AllowUserToAddRows = false;
@@ -299,6 +314,7 @@ namespace TradeClientAppSell
             this.comboB_SF3.Name = "comboB_SF3";
             this.comboB_SF3.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboB_SF3.SetBounds(368, 4, 70, 20);
+            this.comboB_SF3.SelectedIndexChanged += new System.EventHandler(this.OrderFilter_Changed);
             this.groupBoxUnTrade.Name = "groupBoxUnTrade";
             this.groupBoxUnTrade.Dock = DockStyle.Fill;
             this.groupBoxUnTrade.Controls.Add(this.dgUnTrade);
@@ -367,6 +383,7 @@ namespace TradeClientAppSell
             this.radioLF3.CheckedChanged += new System.EventHandler(this.comboCommodityF3_SelectedIndexChanged);
             this.buttonSelF3.Name = "buttonSelF3";
             this.buttonSelF3.SetBounds(610, 15, 50, 23);
+            this.buttonSelF3.Click += new System.EventHandler(this.buttonSel_Query);
             this.dgTrade.Name = "dgTrade";
             this.dgTrade.Dock = DockStyle.Fill;
             this.dgTrade.AllowUserToAddRows = false;
@@ -374,6 +391,9 @@ namespace TradeClientAppSell
             this.dgTrade.RowHeadersVisible = false;
             this.dgTrade.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgTrade_DataBindingComplete);
             this.dgTrade.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dgTrade_ColumnHeaderMouseClick);
+            this.dgTrade.CellContentClick += new DataGridViewCellEventHandler(this.dgTrade_CellContentClick);
+            this.dgTrade.Sorted += new System.EventHandler(this.Grid_Sorted);
+            this.dgTrade.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.Grid_Sorted);
             this.dgTradeSum.Name = "dgTradeSum";
             this.dgTradeSum.Dock = DockStyle.Fill;
             this.dgTradeSum.AllowUserToAddRows = false;
@@ -420,6 +440,7 @@ namespace TradeClientAppSell
             this.comboB_SF5.SelectedIndexChanged += new System.EventHandler(this.comboCommodityF4_SelectedIndexChanged);
             this.buttonSelF4.Name = "buttonSelF4";
             this.buttonSelF4.SetBounds(542, 15, 60, 23);
+            this.buttonSelF4.Click += new System.EventHandler(this.buttonSel_Query);
             this.dgHoldingCollect.Name = "dgHoldingCollect";
             this.dgHoldingCollect.Dock = DockStyle.Fill;
             this.dgHoldingCollect.AllowUserToAddRows = false;
@@ -440,6 +461,7 @@ namespace TradeClientAppSell
             this.dgHoldingDetail.CellDoubleClick += new DataGridViewCellEventHandler(this.dgHoldingDetail_CellDoubleClick);
             this.dgHoldingDetail.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dgHoldingDetail_CellFormatting);
             this.dgHoldingDetail.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dgHoldingDetail_ColumnHeaderMouseClick);
+            this.dgHoldingDetail.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.Grid_Sorted);
             this.dgHoldingDetail.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgHoldingDetail_DataBindingComplete);
             // 
             // TabPageF6 -- 资金
@@ -457,6 +479,7 @@ namespace TradeClientAppSell
             this.lstVFunds.GridLines = true;
             this.buttonSelFundsF4.Name = "buttonSelFundsF4";
             this.buttonSelFundsF4.SetBounds(3, 3, 75, 23);
+            this.buttonSelFundsF4.Click += new System.EventHandler(this.buttonSel_Query);
             this.buttonFundsTransfer.Name = "buttonFundsTransfer";
             this.buttonFundsTransfer.SetBounds(84, 3, 75, 23);
             this.buttonFundsTransfer.Click += new System.EventHandler(this.buttonFundsTransfer_Click);
@@ -615,6 +638,7 @@ namespace TradeClientAppSell
             this.butConditionOrder.Name = "butConditionOrder";
             this.butConditionOrder.Text = "一键委托";
             this.butConditionOrder.SetBounds(158, 224, 70, 24);
+            this.butConditionOrder.Click += new System.EventHandler(this.butConditionOrder_Click);
             // 
             // groupBoxGNCommodit -- 行情区（三档买卖、最新、涨跌停、成交量）
             // 
@@ -694,8 +718,10 @@ namespace TradeClientAppSell
             this.labelPrevClearV.Visible = false;
             this.butKLine.Name = "butKLine";
             this.butKLine.SetBounds(164, 160, 60, 24);
+            this.butKLine.Click += new System.EventHandler(this.butKLine_Click);
             this.butMinLine.Name = "butMinLine";
             this.butMinLine.SetBounds(230, 160, 60, 24);
+            this.butMinLine.Click += new System.EventHandler(this.butMinLine_Click);
             // 
             // MessageInfo -- 查询中的提示，位置在 SetControlText 里定
             // 
@@ -722,11 +748,17 @@ namespace TradeClientAppSell
             this.buttonUnLock.Name = "buttonUnLock";
             this.buttonUnLock.Text = "解锁";
             this.buttonUnLock.SetBounds(182, 34, 64, 24);
+            this.buttonUnLock.Click += new System.EventHandler(this.buttonUnLock_Click);
             // 
             // 定时器：tradeTime 每秒走时钟；timerSysTime、timerLock 见服务器时间与锁定
             // 
             this.tradeTime.Interval = 1000;
             this.tradeTime.Tick += new System.EventHandler(this.tradeTime_Tick);
+            this.timerSysTime.Interval = 3000;
+            this.timerSysTime.Tick += new System.EventHandler(this.timerSysTime_Tick);
+            this.timerLock.Interval = 1000;
+            this.timerLock.Tick += new System.EventHandler(this.timerLock_Tick);
+            this.tradeTime.Tick += new System.EventHandler(this.tradeTime_Refresh);
             // 
             // MainForm
             // 
@@ -741,6 +773,7 @@ namespace TradeClientAppSell
             this.Controls.Add(this.toolStrip);
             this.KeyUp += new KeyEventHandler(this.MainForm_KeyUp);
             this.Load += new System.EventHandler(this.MainForm_Load);
+            this.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
             this.m_splitContainer.Panel1.ResumeLayout(false);
             this.m_splitContainer.Panel2.ResumeLayout(false);
             this.m_splitContainer.ResumeLayout(false);

@@ -122,6 +122,9 @@ namespace TradeClientAppSell
             InitControlLayout();
 
             tradeTime.Start();
+            timerSysTime.Start();
+            timerLock.Start();
+            hook = new LocalHook(delegate { timerLockCount = 0; });
             LoadFlag = false;
             //第一个选项卡（撤单）
             DelegateLoad();
@@ -308,8 +311,10 @@ namespace TradeClientAppSell
 
         private void DgAllOrderFill(DataSet allOrderDataSet)
         {
-            dgAllOrder.DataSource = allOrderDataSet.Tables["AllOrder"];
+            dgAllOrder.DataSource = new DataView(allOrderDataSet.Tables["AllOrder"]) { RowFilter = OrderRowFilter(null, radioCancelF2.Checked) };
             SetColumns(dgAllOrder, allOrderItemInfo);
+            foreach (DataGridViewColumn column in dgAllOrder.Columns)
+                column.ReadOnly = column.Name != "SelectFlagF2";
             EnableControls(true, "数据查询完毕");
         }
 
@@ -327,8 +332,8 @@ namespace TradeClientAppSell
 
         private void DgOrderFill(DataSet[] orderDataSets)
         {
-            dgUnTrade.DataSource = orderDataSets[0].Tables["Order"];
-            dgTradeOrder.DataSource = orderDataSets[1].Tables["TradeOrder"];
+            dgUnTrade.DataSource = new DataView(orderDataSets[0].Tables["Order"]) { RowFilter = OrderRowFilter(comboB_SF3, false) };
+            dgTradeOrder.DataSource = new DataView(orderDataSets[1].Tables["TradeOrder"]) { RowFilter = OrderRowFilter(comboB_SF3, false) };
             SetColumns(dgUnTrade, orderItemInfo);
             SetColumns(dgTradeOrder, tradeOrderItemInfo);
             EnableControls(true, "数据查询完毕");

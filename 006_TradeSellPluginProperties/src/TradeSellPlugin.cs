@@ -13,7 +13,6 @@ using TradeClientAppSell;
 using System.Xml;
 
 using ToolsLibrary.util;
-using ToolsLibrary.IO;
 
 using TradeInterface.Zenvovel.DataVO;
 using TradeClientAppSell.Library;

@@ -1,3 +1,5 @@
+using System.Media;
+
 namespace TradeClientAppSell.Library
 {
     /// <summary>
@@ -5,5 +7,9 @@ namespace TradeClientAppSell.Library
     /// </summary>
     public class SoundHelper
     {
+        public static void Play()
+        {
+            SystemSounds.Asterisk.Play();
+        }
     }
 }

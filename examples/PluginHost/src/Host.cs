@@ -17,6 +17,8 @@ namespace PluginHost
         {
             { "BankInterface", typeof(BankInterFacePlugin.BankInterfacePlugin) },
             { "WareHouse", typeof(WareHouse.WareHousePlugin) },
+            { "TradeSell", typeof(TradeSellPlugin.TradePlugin) },
+            { "TradeBuy", typeof(TradeBuyPlugin.TradePlugin) },
         };
 
         private Hashtable htConfigInfo = new Hashtable();

@@ -24,6 +24,7 @@ namespace PluginHost
             MenuStrip menu = new MenuStrip();
             menu.Items.Add("登录(&L)", null, delegate { Logon(); });
             menu.Items.Add("修改密码(&P)", null, delegate { ChangePassword(); });
+            menu.Items.Add("行情选择藏品(&S)", null, delegate { SelectCommodity(); });
             StatusStrip statusStrip = new StatusStrip();
             statusStrip.Items.Add(status);
             panel.Dock = DockStyle.Fill;
@@ -71,6 +72,27 @@ namespace PluginHost
                     host.SysLogonInfo.Password = newPwd.Text;
                 }
                 ShowInfo(info);
+            }
+        }
+
+        /// <summary>
+        /// 代行情发出选中藏品的消息：藏品代码、买价、卖价
+        /// </summary>
+        private void SelectCommodity()
+        {
+            Form f = new Form { Text = "行情选择藏品", Width = 260, Height = 180, FormBorderStyle = FormBorderStyle.FixedDialog };
+            TextBox code = new TextBox { Left = 80, Top = 10 }, buy = new TextBox { Left = 80, Top = 40 }, sell = new TextBox { Left = 80, Top = 70 };
+            Button ok = new Button { Text = "确定", Left = 80, Top = 100, DialogResult = DialogResult.OK };
+            f.Controls.AddRange(new Control[] { new Label { Text = "藏品代码", Left = 10, Top = 13, Width = 65 }, code,
+                new Label { Text = "买价", Left = 10, Top = 43, Width = 65 }, buy, new Label { Text = "卖价", Left = 10, Top = 73, Width = 65 }, sell, ok });
+            f.AcceptButton = ok;
+            if (f.ShowDialog(this) == DialogResult.OK)
+            {
+                PluginCommunicateInfo pci = new PluginCommunicateInfo();
+                pci.InfoName = "HQSelCommodity";
+                pci.InfoType = PluginInfoType.SERVER_SENDCLIENT;
+                pci.InfoContent = "<ZENVOVEL><COMMODITYID>" + code.Text + "</COMMODITYID><BUYPRICE>" + buy.Text + "</BUYPRICE><SELLPRICE>" + sell.Text + "</SELLPRICE></ZENVOVEL>";
+                plugin.AcceptInfo(pci, null);
             }
         }
 

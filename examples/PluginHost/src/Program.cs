@@ -14,7 +14,7 @@ namespace PluginHost
         {
             if (args.Length < 3)
             {
-                Console.WriteLine("用法：PluginHost.exe BankInterface|WareHouse 交易员代码 密码");
+                Console.WriteLine("用法：PluginHost.exe BankInterface|WareHouse|TradeSell|TradeBuy 交易员代码 密码");
                 return;
             }
             Application.EnableVisualStyles();
