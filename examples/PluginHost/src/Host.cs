@@ -1,3 +1,4 @@
+// 插件宿主示例：代替加载这些插件的宿主程序（stand-in for the plugin host program），只做宿主对插件的那部分。
 using System;
 using System.Collections;
 using System.Collections.Generic;
