@@ -96,6 +96,9 @@ public class MainFormTabsTests : MainFormEnv
         Until(() => Col("dgTrade", "Time").LastOrDefault() == "合计");
         Assert.Equal(new[] { "30", "3", "10", "50", "93" }, Col("dgTrade", "Qty"));
         Assert.Equal(Color.LightPink, UI(() => G("dgTrade").Rows[4].DefaultCellStyle.BackColor));
+        // 合计行：所示各行的笔数、数量、手续费之和，条件改变后按所示各行重算
+        Assert.Equal("共4条", Col("dgTrade", "TransactionsCode")[4]);
+        Assert.Equal(Col("dgTrade", "Comm").Take(4).Sum(v => double.Parse(v)), double.Parse(Col("dgTrade", "Comm")[4]), 2);
         Pick("comboCommodityF3", "600001");
         Until(() => Col("dgTrade", "Qty").SequenceEqual(new[] { "30", "10", "50", "90" }));
         UI(() => C<ComboBox>("comboB_S").SelectedIndex = 2);
@@ -113,32 +116,6 @@ public class MainFormTabsTests : MainFormEnv
     }
 
     [Fact]
-    public void Totals_SumShownRowsAndRebuildOnFilter()
-    {
-        Start();
-        Order("600001", 1, 101, 60);
-        Order("600002", 1, 51, 3);
-        // 成交合计：数量、手续费为所示各行之和，条件改变后重算（不计旧合计行）
-        Tab(2);
-        Until(() => Col("dgTrade", "Time").LastOrDefault() == "合计");
-        Assert.Equal(new[] { "共3条", "63" }, new[] { Col("dgTrade", "TransactionsCode")[3], Col("dgTrade", "Qty")[3] });
-        Assert.Equal(Col("dgTrade", "Comm").Take(3).Sum(v => double.Parse(v)), double.Parse(Col("dgTrade", "Comm")[3]), 2);
-        Pick("comboCommodityF3", "600001");
-        Until(() => Col("dgTrade", "Qty").SequenceEqual(new[] { "10", "50", "60" }));
-        UI(() => C<ComboBox>("comboCommodityF3").SelectedIndex = 0);
-        Until(() => Col("dgTrade", "Qty").LastOrDefault() == "63");
-        // 持仓合计：汇总按持仓、保证金求和；明细按持仓数量求和
-        Tab(3);
-        Until(() => Col("dgHoldingCollect", "CommodityID").SequenceEqual(new[] { "600001", "600002", "合计" }));
-        Assert.Equal("共2条", Col("dgHoldingCollect", "TransactionsCode")[2]);
-        foreach (string c in new[] { "GoodsQty", "Margin", "NewPriceLP", "MarketValue" })
-            Assert.Equal(Col("dgHoldingCollect", c).Take(2).Sum(v => double.Parse(v)), double.Parse(Col("dgHoldingCollect", c)[2]), 2);
-        UI(() => C<RadioButton>("radioHdDetail").Checked = true);
-        Until(() => Col("dgHoldingDetail", "Cur_Open").SequenceEqual(new[] { "100", "60", "3", "163" }));
-        Assert.Equal("共3条", Col("dgHoldingDetail", "TransactionsCode")[3]);
-    }
-
-    [Fact]
     public void HoldingsTab_SummaryDetailFiltersColoursAndDoubleClick()
     {
         Start();
@@ -147,6 +124,10 @@ public class MainFormTabsTests : MainFormEnv
         Tab(3);
         Until(() => Col("dgHoldingCollect", "CommodityID").SequenceEqual(new[] { "600001", "600002", "合计" }));
         Assert.Equal(new[] { "160", "3" }, Col("dgHoldingCollect", "BuyHolding").Take(2));
+        // 合计行：笔数，持仓、保证金、盈亏、市值之和
+        Assert.Equal("共2条", Col("dgHoldingCollect", "TransactionsCode")[2]);
+        foreach (string c in new[] { "GoodsQty", "Margin", "NewPriceLP", "MarketValue" })
+            Assert.Equal(Col("dgHoldingCollect", c).Take(2).Sum(v => double.Parse(v)), double.Parse(Col("dgHoldingCollect", c)[2]), 2);
         // 盈亏比例不小于 0 为红，否则为蓝
         Assert.All(Enumerable.Range(0, 2), i => Assert.Equal(Global.PercentToDouble(Col("dgHoldingCollect", "LPRatio")[i]) >= 0 ? Color.Red : Color.Blue,
             UI(() => G("dgHoldingCollect").Rows[i].DefaultCellStyle.ForeColor)));
@@ -158,6 +139,7 @@ public class MainFormTabsTests : MainFormEnv
         Until(() => Col("dgHoldingCollect", "CommodityID").SequenceEqual(new[] { "600001" }));
         UI(() => C<RadioButton>("radioHdDetail").Checked = true);
         Until(() => UI(() => G("dgHoldingDetail").Visible) && Col("dgHoldingDetail", "Price").SequenceEqual(new[] { "95", "101", "" }));
+        Assert.Equal(new[] { "100", "60", "160" }, Col("dgHoldingDetail", "Cur_Open"));
         UI(() => C<ComboBox>("comboB_SF5").SelectedIndex = 2);
         Until(() => Col("dgHoldingDetail", "Price").Count == 0);
     }

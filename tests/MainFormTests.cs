@@ -34,7 +34,6 @@ public class MainFormEnv : TestEnv
         Global.UserID = "000001";
         Global.Password = "11111111";
         Global.TradeLibrary.CheckUser(Global.UserID);
-        IniData.GetInstance().ShowDialog = true;
         ManualResetEvent shown = new ManualResetEvent(false);
         ui = new Thread(() =>
         {

@@ -7,23 +7,10 @@ using PluginInterface;
 using PreventAttack;
 using Xunit;
 
-// 银行(001)、仓库(007)插件经示例的插件拥有者(examples/PluginHost 的 Host)对交易服务器替身运行：
-// 工作目录里写入随示例发布的配置文件和线路文件，端口换成本次服务器的端口
+// 银行(001)、仓库(007)插件，及交易插件(006 TradeSell、002 TradeBuy)不开主窗体的各项，经示例的插件拥有者(examples/PluginHost 的 Host)对交易服务器替身运行
 public class PluginTests : TestEnv
 {
     const string U = "000001", P = "11111111";
-
-    void Files(string name)
-    {
-        foreach (string f in new[] { name + ".xml", "IpConfig.buf", "StandbyIpConfig.buf" })
-            File.WriteAllText(f, File.ReadAllText(Path.Combine(BinDir, f)).Replace("16935", Port.ToString()));
-    }
-
-    IPlugin Load(string name, string pwd = P)
-    {
-        if (!File.Exists(name + ".xml")) Files(name);
-        return new Host(U, pwd).Load(name);
-    }
 
     string Page(Form f, string path)
     {
@@ -32,16 +19,18 @@ public class PluginTests : TestEnv
     }
 
     [Theory]
-    [InlineData("BankInterface", "银行接口", DisplayTypes.Form)]
-    [InlineData("WareHouse", "仓库及交收", DisplayTypes.UserControl)]
-    public void Initialize_ReadsConfig_PicksServerAndLine(string name, string text, DisplayTypes type)
+    [InlineData("BankInterface", "BankInterface.xml", "银行接口", DisplayTypes.Form)]
+    [InlineData("WareHouse", "WareHouse.xml", "仓库及交收", DisplayTypes.UserControl)]
+    [InlineData("TradeSell", "TradePlugin.xml", "交易", DisplayTypes.TabPage)]
+    [InlineData("TradeBuy", "TradePlugin.xml", "交易", DisplayTypes.TabPage)]
+    public void Initialize_ReadsConfig_PicksServerAndLine(string name, string config, string text, DisplayTypes type)
     {
-        Files(name);
+        PluginFiles();
         // 当前电信服务器为第 2 个；主线路不通，用备用线路
-        File.WriteAllText(name + ".xml", File.ReadAllText(name + ".xml").Replace("<CurTelecomServer>0", "<CurTelecomServer>1")
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<CurTelecomServer>0", "<CurTelecomServer>1")
             .Replace("<AllTelecomServer>", "<AllTelecomServer><Server><Port>1</Port></Server>"));
         File.WriteAllText("IpConfig.buf", "127.0.0.2\n");
-        IPlugin p = Load(name);
+        IPlugin p = LoadPlugin(name);
         Assert.True(p.IsEnable);
         Assert.Equal(text, p.Text);
         Assert.Equal(type, p.DisplayType);
@@ -55,7 +44,7 @@ public class PluginTests : TestEnv
     [InlineData("WareHouse", "/Warehouse_user/trader/public/login_1.jsp", "/Warehouse_user/trader/index.jsp")]
     public void GetForm_PreLoginPage_LogonThenCheckedLoggedInPage(string name, string pre, string logged)
     {
-        IPlugin p = Load(name);
+        IPlugin p = LoadPlugin(name);
         string info = "";
         Assert.Contains("登录前页面", Page(p.GetForm(false, ref info), pre));
         Assert.Null(p.GetForm(true, ref info));
@@ -69,25 +58,29 @@ public class PluginTests : TestEnv
     [Theory]
     [InlineData("BankInterface")]
     [InlineData("WareHouse")]
+    [InlineData("TradeSell")]
+    [InlineData("TradeBuy")]
     public void Logon_WrongPassword_GivesServerMessage(string name)
     {
         string info = "";
-        Assert.False(Load(name, "22222222").Logon(ref info));
+        Assert.False(LoadPlugin(name, "22222222").Logon(ref info));
         Assert.Equal("登录失败！用户代码或密码错误！", info);
     }
 
     [Theory]
     [InlineData("BankInterface")]
     [InlineData("WareHouse")]
+    [InlineData("TradeSell")]
+    [InlineData("TradeBuy")]
     public void ChgPWD_NeedsOldPassword(string name)
     {
-        IPlugin p = Load(name);
+        IPlugin p = LoadPlugin(name);
         string info = "";
         Assert.True(p.Logon(ref info), info);
         Assert.False(p.chgPWD("New#12345", "x1234567", ref info));
         Assert.Equal("密码修改信息：失败！原因：原密码错误！", info);
         Assert.True(p.chgPWD("New#12345", P, ref info), info);
-        Assert.True(Load(name, "New#12345").Logon(ref info), info);
+        Assert.True(LoadPlugin(name, "New#12345").Logon(ref info), info);
     }
 
     [Theory]
@@ -95,7 +88,7 @@ public class PluginTests : TestEnv
     [InlineData("WareHouse")]
     public void Dispose_ClosesFormsAndLogsOff(string name)
     {
-        IPlugin p = Load(name);
+        IPlugin p = LoadPlugin(name);
         string info = "";
         Assert.True(p.Logon(ref info), info);
         Form pre = p.GetForm(false, ref info), logged = p.GetForm(true, ref info);

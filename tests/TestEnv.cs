@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using HttpTrade.Zenvovel.MEBS.Lib;
+using PluginHost;
+using PluginInterface;
 using TradeInterface.Zenvovel.DataVO;
 using Xunit;
 
@@ -20,7 +22,6 @@ public class TestEnv : IDisposable
     public readonly string Dir;
     readonly string oldDir = Environment.CurrentDirectory;
     public static readonly string BinDir = Path.GetDirectoryName(new Uri(typeof(TestEnv).Assembly.CodeBase).LocalPath);
-    public string TradeUrl { get { return "http://127.0.0.1:" + Port + TradeServer.Server.TradePath; } }
 
     public TestEnv()
     {
@@ -37,7 +38,7 @@ public class TestEnv : IDisposable
     /// <summary>连到本服务器的新 TradeLibrary（未登录）</summary>
     public TradeLibrary Lib()
     {
-        TradeLibrary t = new TradeLibrary { CommunicationUrl = TradeUrl, MyEncrypthelper = new EncryptInterface.EncryptInterface() };
+        TradeLibrary t = new TradeLibrary { CommunicationUrl = "http://127.0.0.1:" + Port + TradeServer.Server.TradePath, MyEncrypthelper = new EncryptInterface.EncryptInterface() };
         t.Initialize();
         return t;
     }
@@ -49,6 +50,20 @@ public class TestEnv : IDisposable
         LogonResponseVO r = t.Logon(new LogonRequestVO { UserID = user, Password = pwd });
         Assert.True(r.RetCode == 0, r.RetMessage);
         return t;
+    }
+
+    /// <summary>工作目录里写入随示例宿主(examples/PluginHost)发布的插件配置文件和线路文件，端口换成本服务器的端口</summary>
+    public void PluginFiles()
+    {
+        foreach (string f in new[] { "BankInterface.xml", "WareHouse.xml", "TradePlugin.xml", "IpConfig.buf", "StandbyIpConfig.buf" })
+            File.WriteAllText(f, File.ReadAllText(Path.Combine(BinDir, f)).Replace("16935", Port.ToString()));
+    }
+
+    /// <summary>按示例宿主的做法创建插件（设置拥有者、初始化）；工作目录里还没有线路文件时先写入 PluginFiles</summary>
+    public IPlugin LoadPlugin(string name, string pwd = "11111111")
+    {
+        if (!File.Exists("IpConfig.buf")) PluginFiles();
+        return new Host("000001", pwd).Load(name);
     }
 
     public virtual void Dispose()

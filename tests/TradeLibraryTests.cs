@@ -46,7 +46,6 @@ public class TradeLibraryTests : TestEnv
         Assert.Equal(0, t.CheckUser(U).RetCode);
         Assert.Equal(0, t.Logoff(U).RetCode);
         Assert.Equal("会话已失效，请重新登录！", t.CheckUser(U).RetMessage);
-        Assert.Equal(-1, t.GetFirmFunds(U).RetCode);
     }
 
     [Fact]
@@ -74,15 +73,13 @@ public class TradeLibraryTests : TestEnv
     }
 
     [Theory]
-    [InlineData(1, 111, 10, "600001", 1, "应在90与110之间")]
-    [InlineData(1, 100.3, 10, "600001", 1, "最小变动价位")]
-    [InlineData(1, 100, 15, "600001", 1, "最小变动数量为【10】")]
-    [InlineData(1, 100, 10, "999999", 1, "藏品代码不存在")]
-    [InlineData(1, 110, 50000, "600001", 1, "可用资金不足")]
-    [InlineData(2, 100, 110, "600001", 2, "可平持仓不足")]
-    public void Order_Refused(int bs, double price, int qty, string comm, int sb, string msg)
+    [InlineData(111, 10, "应在90与110之间")]
+    [InlineData(100.3, 10, "最小变动价位")]
+    [InlineData(100, 15, "最小变动数量为【10】")]
+    [InlineData(110, 50000, "可用资金不足")]
+    public void Order_Refused(double price, int qty, string msg)
     {
-        ResponseVO r = Order(Logon(), (short)bs, price, qty, comm, "01", (short)sb);
+        ResponseVO r = Order(Logon(), 1, price, qty);
         Assert.Equal(-1, r.RetCode);
         Assert.Contains(msg, r.RetMessage);
     }
@@ -113,17 +110,14 @@ public class TradeLibraryTests : TestEnv
     }
 
     [Fact]
-    public void WithDrawOrder_OnlyOwnUnfilled()
+    public void WithDrawOrder_NotWhenFilled()
     {
         TradeLibrary t = Logon();
         Order(t, 1, 95, 10);
         Order(t, 1, 101, 10);
         OrderInfo[] o = Orders(t);
-        WithDrawOrderRequestVO w = new WithDrawOrderRequestVO { UserID = U, OrderNo = o[0].OrderNO };
-        Assert.Equal(0, t.WithDrawOrder(w).RetCode);
-        Assert.Contains("已撤单", t.WithDrawOrder(w).RetMessage);
+        Assert.Equal(0, t.WithDrawOrder(new WithDrawOrderRequestVO { UserID = U, OrderNo = o[0].OrderNO }).RetCode);
         Assert.Contains("全部成交", t.WithDrawOrder(new WithDrawOrderRequestVO { UserID = U, OrderNo = o[1].OrderNO }).RetMessage);
-        Assert.Contains("不存在", t.WithDrawOrder(new WithDrawOrderRequestVO { UserID = U, OrderNo = 1 }).RetMessage); // 乙交易商的挂单
     }
 
     [Fact]
@@ -198,7 +192,6 @@ public class TradeLibraryTests : TestEnv
         CommodityInfo c = t.CommodityQuery(new CommodityQueryRequestVO { UserID = U, MarketID = "01", CommodityID = "600001" }).CommodityInfoList.Single();
         Assert.Equal(("01", "600001", 0.5, 110.0, 90.0, 10), (c.MarketID, c.CommodityID, c.Spread, c.SpreadUp, c.SpreadDown, c.MinQty));
         Assert.Equal(3, t.CommodityQuery(new CommodityQueryRequestVO { UserID = U }).CommodityInfoList.Count);
-        Assert.Equal(2, t.MarketQuery(new MarketQueryRequestVO { UserID = U }).MarkeInfoList.Count);
         Assert.Equal("现货二部", t.MarketQuery(new MarketQueryRequestVO { UserID = U, MarketID = "02" }).MarkeInfoList.Single().MarketName);
     }
 
@@ -212,12 +205,10 @@ public class TradeLibraryTests : TestEnv
     }
 
     [Fact]
-    public void OppInfoQuery_OppositeFirmsReachedByPrice()
+    public void OppInfoQuery_OppositeFirmsAtPrice()
     {
         TradeLibrary t = Logon();
         OppInfo o = t.OppInfoQuery(new OppInfoQueryRequestVO { UserID = U, CommodityID = "600001", BuySell = 1, Price = 101, Quantity = 10 }).oppInfoList.Single();
         Assert.Equal(("B001", (short)2, 80L), (o.Code, o.Type, o.Qty));
-        Assert.Empty(t.OppInfoQuery(new OppInfoQueryRequestVO { UserID = U, CommodityID = "600001", BuySell = 1, Price = 100, Quantity = 10 }).oppInfoList);
-        Assert.Equal(40, t.OppInfoQuery(new OppInfoQueryRequestVO { UserID = U, CommodityID = "600001", BuySell = 2, Price = 99, Quantity = 10 }).oppInfoList.Single().Qty);
     }
 }

@@ -12,7 +12,8 @@ using TradeInterface.Zenvovel.DataVO;
 using Xunit;
 
 // 交易插件（006 TradeSell、002 TradeBuy）经示例的插件拥有者(examples/PluginHost 的 Host、HostForm)对交易服务器替身运行：
-// 工作目录里放入随示例发布的文件（TradePlugin.xml 的端口换成本次服务器的端口）；主窗体在宿主窗口里，窗口在自己的 STA 线程上
+// 工作目录里放入随示例发布的文件（端口换成本次服务器的端口）；主窗体在宿主窗口里，窗口在自己的 STA 线程上。
+// 初始化、登录、修改密码见 PluginTests
 public class TradePluginTests : TestEnv
 {
     const string U = "000001", P = "11111111";
@@ -41,18 +42,13 @@ public class TradePluginTests : TestEnv
         ui.Join(10000);
     }
 
-    IPlugin Load(string name, string pwd = P)
-    {
-        foreach (string f in new[] { "IpConfig.buf", "StandbyIpConfig.buf", "Zenvovel.ch.resources", "ItemInfo.xml", "PreDelegate.xml", "PreDelegate.xsd", "Commodity.xml", "Commodity.xsd", "Transactions.xml", "Transactions.xsd" })
-            File.Copy(Path.Combine(BinDir, f), f, true);
-        File.WriteAllText("TradePlugin.xml", File.ReadAllText(Path.Combine(BinDir, "TradePlugin.xml")).Replace("16935", Port.ToString()));
-        return plugin = (host = new Host(U, pwd)).Load(name);
-    }
-
     /// <summary>宿主窗口打开插件、登录（菜单“登录”），等主窗体装载完；确认框按“确定”关闭</summary>
     void Start(string name)
     {
-        Load(name);
+        foreach (string f in new[] { "Zenvovel.ch.resources", "ItemInfo.xml", "PreDelegate.xml", "PreDelegate.xsd", "Commodity.xml", "Commodity.xsd", "Transactions.xml", "Transactions.xsd" })
+            File.Copy(Path.Combine(BinDir, f), f, true);
+        PluginFiles();
+        plugin = (host = new Host(U, P)).Load(name);
         Console.SetOut(console);
         ManualResetEvent shown = new ManualResetEvent(false);
         ui = new Thread(() =>
@@ -91,41 +87,6 @@ public class TradePluginTests : TestEnv
     {
         for (int i = 0; i < 150 && !UI(cond); i++) Thread.Sleep(100);
         Assert.True(UI(cond));
-    }
-
-    [Theory]
-    [InlineData("TradeSell")]
-    [InlineData("TradeBuy")]
-    public void Initialize_ReadsConfigAndPicksLine(string name)
-    {
-        IPlugin p = Load(name);
-        Assert.True(p.IsEnable);
-        Assert.Equal("交易", p.Text);
-        Assert.Equal("http://127.0.0.1:" + Port + "/tradeweb/httpXmlServlet", p.CommunicationUrl);
-    }
-
-    [Theory]
-    [InlineData("TradeSell")]
-    [InlineData("TradeBuy")]
-    public void Logon_WrongPasswordRefused(string name)
-    {
-        string info = "";
-        Assert.True(Load(name).Logon(ref info), info);
-        Assert.False(Load(name, "22222222").Logon(ref info));
-        Assert.Equal("登录失败！用户代码或密码错误！", info);
-    }
-
-    [Theory]
-    [InlineData("TradeSell")]
-    [InlineData("TradeBuy")]
-    public void ChgPWD_ChangesPassword(string name)
-    {
-        string info = "";
-        Assert.True(Load(name).Logon(ref info), info);
-        Assert.False(plugin.chgPWD("New#12345", "x1234567", ref info));
-        Assert.Equal("密码修改信息：失败！原因：原密码错误！", info);
-        Assert.True(plugin.chgPWD("New#12345", P, ref info), info);
-        Assert.True(Load(name, "New#12345").Logon(ref info), info);
     }
 
     [Theory]

@@ -80,7 +80,6 @@ namespace TradeClientAppSell
             this.dgTradeSum = new DataGridView();
             this.TabPageF5 = new TabPage();
             this.groupBoxF4 = new GroupBox();
-            this.groupBoxF4_1 = new Panel();
             this.radioHdCollect = new RadioButton();
             this.radioHdDetail = new RadioButton();
             this.labelCommodityF4 = new Label();
@@ -302,7 +301,6 @@ namespace TradeClientAppSell
             this.dgAllOrder.RowHeadersVisible = false;
             this.dgAllOrder.Columns.Add(this.SelectFlagF2);
             this.SelectFlagF2.Name = "SelectFlagF2";
-            this.SelectFlagF2.HeaderText = "选择";
             // 
             // TabPageF3 -- 未成交委托
             // 
@@ -410,16 +408,13 @@ namespace TradeClientAppSell
             this.groupBoxF4.Name = "groupBoxF4";
             this.groupBoxF4.Dock = DockStyle.Top;
             this.groupBoxF4.Height = 48;
-            this.groupBoxF4.Controls.AddRange(new Control[] { this.groupBoxF4_1, this.labelCommodityF4, this.comboCommodityF4, this.labelTrancF4, this.comboTrancF4, this.labelB_SF5, this.comboB_SF5, this.buttonSelF4 });
-            this.groupBoxF4_1.Name = "groupBoxF4_1";
-            this.groupBoxF4_1.SetBounds(6, 14, 104, 26);
-            this.groupBoxF4_1.Controls.AddRange(new Control[] { this.radioHdCollect, this.radioHdDetail });
+            this.groupBoxF4.Controls.AddRange(new Control[] { this.radioHdCollect, this.radioHdDetail, this.labelCommodityF4, this.comboCommodityF4, this.labelTrancF4, this.comboTrancF4, this.labelB_SF5, this.comboB_SF5, this.buttonSelF4 });
             this.radioHdCollect.Name = "radioHdCollect";
             this.radioHdCollect.Checked = true;
-            this.radioHdCollect.SetBounds(0, 4, 50, 18);
+            this.radioHdCollect.SetBounds(6, 18, 50, 18);
             this.radioHdCollect.CheckedChanged += new System.EventHandler(this.DtatViewIsVisible_SelectedIndexChanged);
             this.radioHdDetail.Name = "radioHdDetail";
-            this.radioHdDetail.SetBounds(52, 4, 50, 18);
+            this.radioHdDetail.SetBounds(58, 18, 50, 18);
             this.labelCommodityF4.Name = "labelCommodityF4";
             this.labelCommodityF4.SetBounds(112, 20, 60, 16);
             this.comboCommodityF4.Name = "comboCommodityF4";
@@ -531,7 +526,6 @@ namespace TradeClientAppSell
             this.dgPreDelegate.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgPreDelegate_DataBindingComplete);
             this.dgPreDelegate.DataSourceChanged += new System.EventHandler(this.dgPreDelegate_DataSourceChanged);
             this.SelectFlag.Name = "SelectFlag";
-            this.SelectFlag.HeaderText = "选择";
             // 
             // TabPageF9 -- 交易商信息
             // 

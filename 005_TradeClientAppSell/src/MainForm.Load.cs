@@ -114,9 +114,6 @@ namespace TradeClientAppSell
             FillFilter(new ComboBox[] { comboTrancF2, comboTrancF3, comboTrancF4 }, trancs);
             FillFilter(new ComboBox[] { comboB_S, comboB_SF3 }, new ArrayList { Global.BuySellStrArr[1], Global.BuySellStrArr[2] });
 
-            gbCloseMode.Visible = IniData.GetInstance().CloseMode == 2;
-            labelLPrice.Visible = numericLPrice.Visible = IniData.GetInstance().CloseMode == 3;
-
             SetFormSize();
             SetControlText();
             InitControlLayout();
@@ -207,7 +204,6 @@ namespace TradeClientAppSell
             labelLimitDownV.Text = commodityInfo.SpreadDown.ToString();
             labelPrevClearV.Text = commodityInfo.PrevClear.ToString();
             labelSpread.Text = "最小变动：" + commodityInfo.Spread;
-            numericPrice.Increment = (decimal)commodityInfo.Spread;
         }
 
         private void FillGNText(object _commData)

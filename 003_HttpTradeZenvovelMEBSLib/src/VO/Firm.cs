@@ -23,7 +23,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class FirmFundsResultList
     {
         private List<FirmFunds> firmInfoList = new List<FirmFunds>();
-        public List<FirmFunds> FirmInfoList { get { return firmInfoList; } set { firmInfoList = value; } }
+        public List<FirmFunds> FirmInfoList { get { return firmInfoList; } }
     }
     public class FirmFunds
     {
@@ -49,7 +49,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class FirmInfoResultList
     {
         private List<FirmInfo> firmInfoList = new List<FirmInfo>();
-        public List<FirmInfo> FirmInfoList { get { return firmInfoList; } set { firmInfoList = value; } }
+        public List<FirmInfo> FirmInfoList { get { return firmInfoList; } }
     }
     public class FirmInfo
     {
@@ -93,7 +93,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class CodeList
     {
         private List<Code> m_CodeList = new List<Code>();
-        public List<Code> M_CodeList { get { return m_CodeList; } set { m_CodeList = value; } }
+        public List<Code> M_CodeList { get { return m_CodeList; } }
     }
     public class Code
     {
@@ -119,7 +119,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class FirmBreedResultList
     {
         private List<F_FirmBreedInfo> firmBreedInfoList = new List<F_FirmBreedInfo>();
-        public List<F_FirmBreedInfo> FirmBreedInfoList { get { return firmBreedInfoList; } set { firmBreedInfoList = value; } }
+        public List<F_FirmBreedInfo> FirmBreedInfoList { get { return firmBreedInfoList; } }
     }
     public class F_FirmBreedInfo
     {

@@ -44,7 +44,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class BroadcastList
     {
         private List<M_Broadcast> m_Broadcast = new List<M_Broadcast>();
-        public List<M_Broadcast> M_Broadcast { get { return m_Broadcast; } set { m_Broadcast = value; } }
+        public List<M_Broadcast> M_Broadcast { get { return m_Broadcast; } }
     }
     public class M_Broadcast
     {
@@ -54,7 +54,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class TradeMessageList
     {
         private List<M_TradeMessage> m_TradeMessage = new List<M_TradeMessage>();
-        public List<M_TradeMessage> M_TradeMessage { get { return m_TradeMessage; } set { m_TradeMessage = value; } }
+        public List<M_TradeMessage> M_TradeMessage { get { return m_TradeMessage; } }
     }
     public class M_TradeMessage
     {
@@ -83,7 +83,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class CommDataQueryResultList
     {
         private List<M_CommData> commDataList = new List<M_CommData>();
-        public List<M_CommData> CommDataList { get { return commDataList; } set { commDataList = value; } }
+        public List<M_CommData> CommDataList { get { return commDataList; } }
     }
     public class M_CommData
     {
@@ -145,7 +145,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class CommodityQueryResultList
     {
         private List<M_CommodityInfo> commodityList = new List<M_CommodityInfo>();
-        public List<M_CommodityInfo> CommodityList { get { return commodityList; } set { commodityList = value; } }
+        public List<M_CommodityInfo> CommodityList { get { return commodityList; } }
     }
     public class M_CommodityInfo
     {
@@ -201,7 +201,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class MarketQueryResultList
     {
         private List<M_MarkeInfo> markeInfoList = new List<M_MarkeInfo>();
-        public List<M_MarkeInfo> MarkeInfoList { get { return markeInfoList; } set { markeInfoList = value; } }
+        public List<M_MarkeInfo> MarkeInfoList { get { return markeInfoList; } }
     }
     public class M_MarkeInfo
     {

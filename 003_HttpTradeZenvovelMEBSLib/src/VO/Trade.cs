@@ -64,7 +64,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class TradeQueryResultList
     {
         private List<M_TradeInfo> tradeInfoList = new List<M_TradeInfo>();
-        public List<M_TradeInfo> TradeInfoList { get { return tradeInfoList; } set { tradeInfoList = value; } }
+        public List<M_TradeInfo> TradeInfoList { get { return tradeInfoList; } }
     }
     /// <summary>
     /// 成交信息（字段顺序即缓存文件的写入顺序）
@@ -109,7 +109,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class TradeSumQueryResultList
     {
         private List<M_TradeSumInfo> tradeSumInfoList = new List<M_TradeSumInfo>();
-        public List<M_TradeSumInfo> TradeSumInfoList { get { return tradeSumInfoList; } set { tradeSumInfoList = value; } }
+        public List<M_TradeSumInfo> TradeSumInfoList { get { return tradeSumInfoList; } }
     }
     public class M_TradeSumInfo
     {
@@ -148,7 +148,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class WeekOrderQueryResultList
     {
         private List<WeekOrderInfo> weekOrderList = new List<WeekOrderInfo>();
-        public List<WeekOrderInfo> WeekOrderList { get { return weekOrderList; } set { weekOrderList = value; } }
+        public List<WeekOrderInfo> WeekOrderList { get { return weekOrderList; } }
     }
     public class WeekOrderQueryResult
     {
@@ -207,7 +207,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class HoldingDetailResultList
     {
         private List<M_HoldingDetailInfo> holdingDetailInfoList = new List<M_HoldingDetailInfo>();
-        public List<M_HoldingDetailInfo> HoldingDetailInfoList { get { return holdingDetailInfoList; } set { holdingDetailInfoList = value; } }
+        public List<M_HoldingDetailInfo> HoldingDetailInfoList { get { return holdingDetailInfoList; } }
     }
     public class M_HoldingDetailInfo
     {
@@ -243,7 +243,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class HoldingQueryResultList
     {
         private List<M_HoldingInfo> holdingInfoList = new List<M_HoldingInfo>();
-        public List<M_HoldingInfo> HoldingInfoList { get { return holdingInfoList; } set { holdingInfoList = value; } }
+        public List<M_HoldingInfo> HoldingInfoList { get { return holdingInfoList; } }
     }
     public class M_HoldingInfo
     {
@@ -311,7 +311,7 @@ namespace HttpTrade.Zenvovel.MEBS.VO
     public class OppInfoQueryResultList
     {
         private List<M_OppInfo> oppInfoList = new List<M_OppInfo>();
-        public List<M_OppInfo> OppInfoList { get { return oppInfoList; } set { oppInfoList = value; } }
+        public List<M_OppInfo> OppInfoList { get { return oppInfoList; } }
     }
     public class OppInfoQueryResult
     {

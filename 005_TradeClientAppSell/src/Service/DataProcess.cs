@@ -126,7 +126,7 @@ namespace TradeClientAppSell.Service
             foreach (HoldingDetailInfo h in Global.TradeLibrary.HoldPtByPrice(holdingDetailRequestVO).HoldingDetailInfoList ?? new List<HoldingDetailInfo>())
             {
                 table.Rows.Add(h.CommodityID, h.CustomerID, CommodityName(h.CommodityID), Global.BuySellStrArr[h.BuySell], h.Price,
-                    h.AmountOnOrder, h.GOQuantity, h.Bail, htMarket[h.CommodityID] ?? holdingDetailRequestVO.MarketID);
+                    h.AmountOnOrder, h.GOQuantity, h.Bail, htMarket[h.CommodityID]);
             }
             return table.DataSet;
         }
@@ -139,11 +139,11 @@ namespace TradeClientAppSell.Service
         public DataSet QueryTradeInfo(TradeQueryRequestVO tradeQueryRequestVO)
         {
             DataTable table = NewTable("Trade", "TradeNo", L, "Time", S, "OrderNo", L, "TransactionsCode", S, "CommodityID", S, "CommodityName", S,
-                "B_S", S, "O_L", S, "Price", D, "Qty", I, "Liqpl", D, "Comm", D, "TransferPrice", D, "TraderID", S, "Market", S);
+                "B_S", S, "O_L", S, "Price", D, "Qty", I, "Liqpl", D, "Comm", D, "TransferPrice", D);
             foreach (TradeInfo t in Global.TradeLibrary.TradeQuery(tradeQueryRequestVO).TradeInfoList ?? new List<TradeInfo>())
             {
                 table.Rows.Add(t.TradeNO, t.TradeTime, t.OrderNO, t.CustomerID, t.CommodityID, CommodityName(t.CommodityID), Global.BuySellStrArr[t.BuySell],
-                    Global.SettleBasisStrArr[t.SettleBasis], t.TradePrice, t.TradeQuantity, t.TransferPL, t.Comm, t.TransferPrice, t.TraderID, t.MarketID);
+                    Global.SettleBasisStrArr[t.SettleBasis], t.TradePrice, t.TradeQuantity, t.TransferPL, t.Comm, t.TransferPrice);
             }
             return table.DataSet;
         }
@@ -195,14 +195,14 @@ namespace TradeClientAppSell.Service
         private static DataTable OrderTable(string tableName)
         {
             return NewTable(tableName, "OrderNo", L, "Time", S, "TransactionsCode", S, "CommodityID", S, "CommodityName", S, "B_S", S, "O_L", S,
-                "Price", D, "Qty", I, "TradeQty", I, "Balance", I, "LPrice", D, "State", S, "WithDrawTime", S, "TraderID", S, "Market", S);
+                "Price", D, "Qty", I, "TradeQty", I, "Balance", I, "State", S, "WithDrawTime", S);
         }
 
         private object[] OrderRow(OrderInfo o)
         {
             return new object[] { o.OrderNO, o.Time, o.CustomerID, o.CommodityID, CommodityName(o.CommodityID), Global.BuySellStrArr[o.BuySell],
-                Global.SettleBasisStrArr[o.SettleBasis], o.OrderPrice, o.OrderQuantity, o.OrderQuantity - o.Balance, o.Balance, o.LPrice,
-                o.State > 0 && o.State < StateStrArr.Length ? StateStrArr[o.State] : o.State.ToString(), o.WithDrawTime, o.TraderID, o.MarketID };
+                Global.SettleBasisStrArr[o.SettleBasis], o.OrderPrice, o.OrderQuantity, o.OrderQuantity - o.Balance, o.Balance,
+                o.State > 0 && o.State < StateStrArr.Length ? StateStrArr[o.State] : o.State.ToString(), o.WithDrawTime };
         }
         #endregion
 

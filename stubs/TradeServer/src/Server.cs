@@ -357,7 +357,7 @@ namespace TradeServer
             WeekOrderQueryRepVO rep = new WeekOrderQueryRepVO();
             foreach (Order o in orders.Where(o => o.User == u && o.Stamp > q.UpdateTime && Sel(o.Comm, q.MarketID, q.CommodityID)
                 && (q.BuySell == 0 || o.BS == q.BuySell) && (q.OrderNO == 0 || o.No == q.OrderNO)))
-                rep.ResultList.WeekOrderList.Add(new WeekOrderInfo { OrderNO = o.No, Time = o.Time, State = o.State, BuySell = o.BS, SettleBasis = o.SB, TraderID = u.ID, FirmID = u.Firm.ID, CustomerID = u.Firm.Customer, CommodityID = o.Comm.ID, OrderPrice = o.Price, OrderQuantity = o.Qty, Balance = o.Balance, WithDrawTime = o.WithDrawTime, CBasis = -1 });
+                rep.ResultList.WeekOrderList.Add(new WeekOrderInfo { OrderNO = o.No, Time = o.Time, State = o.State, BuySell = o.BS, SettleBasis = o.SB, TraderID = u.ID, FirmID = u.Firm.ID, CustomerID = u.Firm.Customer, CommodityID = o.Comm.ID, OrderPrice = o.Price, OrderQuantity = o.Qty, Balance = o.Balance, WithDrawTime = o.WithDrawTime });
             rep.Result.TotalRecord = rep.ResultList.WeekOrderList.Count;
             rep.Result.UpdateTime = stamp;
             return rep;
@@ -368,7 +368,7 @@ namespace TradeServer
         {
             TradeQueryRepVO rep = new TradeQueryRepVO();
             foreach (Trade t in trades.Where(t => t.Order.User == u && t.No > q.LastTradeID))
-                rep.ResultList.TradeInfoList.Add(new M_TradeInfo { TradeNO = t.No, OrderNO = t.Order.No, TradeTime = t.Time, BuySell = t.Order.BS, SettleBasis = t.Order.SB, TraderID = u.ID, FirmID = u.Firm.ID, CustomerID = u.Firm.Customer, CommodityID = t.Order.Comm.ID, TradePrice = t.Price, TradeQuantity = t.Qty, TransferPL = t.PL, Comm = t.Fee, STradeNO = t.Opp.No, TradeType = 1 });
+                rep.ResultList.TradeInfoList.Add(new M_TradeInfo { TradeNO = t.No, OrderNO = t.Order.No, TradeTime = t.Time, BuySell = t.Order.BS, SettleBasis = t.Order.SB, TraderID = u.ID, FirmID = u.Firm.ID, CustomerID = u.Firm.Customer, CommodityID = t.Order.Comm.ID, TradePrice = t.Price, TradeQuantity = t.Qty, TransferPL = t.PL, Comm = t.Fee, STradeNO = t.Opp.No });
             rep.Result.TotalRecord = rep.ResultList.TradeInfoList.Count;
             return rep;
         }
