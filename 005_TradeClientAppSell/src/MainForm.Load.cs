@@ -105,7 +105,6 @@ namespace TradeClientAppSell
 
             //藏品：全部藏品的名称，下单区为当前市场的藏品
             dataProcess.QueryCommodityInfo("", "");
-            comboCommodityRefresh();
 
             //查询条件：第0项为“全部”
             ArrayList commodities = new ArrayList(dataProcess.ht_CommodityInfo.Keys);
@@ -117,6 +116,8 @@ namespace TradeClientAppSell
             SetFormSize();
             SetControlText();
             InitControlLayout();
+            //SetControlText 清空了行情区标签，之后再选藏品、查行情
+            comboCommodityRefresh();
 
             tradeTime.Start();
             timerSysTime.Start();
