@@ -20,6 +20,8 @@ public class MainFormEnv : TestEnv
     protected MainForm form;
     Thread ui;
     protected readonly List<string> dialogs = new List<string>();
+    /// <summary>文字含此串的对话框按“否/取消”关闭</summary>
+    protected string decline;
 
     readonly int busy = Busy();
 
@@ -43,8 +45,10 @@ public class MainFormEnv : TestEnv
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => x != form && x.Visible).ToList())
                 {
-                    lock (dialogs) dialogs.Add(d.Text + " " + string.Join(" ", d.Controls.Cast<Control>().Select(c => c.Text)));
-                    if (d.AcceptButton != null) d.AcceptButton.PerformClick(); else d.Close();
+                    string text = d.Text + " " + string.Join(" ", d.Controls.Cast<Control>().Select(c => c.Text));
+                    lock (dialogs) dialogs.Add(text);
+                    if (decline != null && text.Contains(decline)) d.CancelButton.PerformClick();
+                    else if (d.AcceptButton != null) d.AcceptButton.PerformClick(); else d.Close();
                 }
             };
             form.Shown += delegate { closer.Start(); shown.Set(); };
@@ -231,6 +235,53 @@ public class MainFormTests : MainFormEnv
         AddPre("600001", 100, 10);
         Assert.Equal(new[] { "A00101:2" }, PreIDs());
         Assert.Equal(2, new XmlDataSet("PreDelegate.xml").GetDataSetByXml().Tables[1].Rows[0][0]);
+    }
+
+    static Action<XmlDataSet> SeedPre(params string[] buySellPrice)
+    {
+        return x =>
+        {
+            for (int i = 0; i < buySellPrice.Length; i++)
+                x.WriteXmlByDataSet(new[] { "ID", "TransactionsCode", "commodityCode", "B_S", "O_L", "price", "qty", "MarKet", "LPrice" },
+                    new[] { (i + 1).ToString(), "A00101", "600001", buySellPrice[i].Split(' ')[0], "订立", buySellPrice[i].Split(' ')[1], "10", "01", "0" });
+        };
+    }
+
+    [Fact]
+    public void PreOrderSelectAll_TicksDataRowsNotTotal()
+    {
+        Start(SeedPre("买入 95", "卖出 105"));
+        UI(() => C<TabControl>("tabMain").SelectedIndex = 5);
+        Until(() => Pre.Rows.Count == 3);
+        Call("selAll_Click");
+        Assert.Equal(new object[] { true, true, false }, UI(() => Pre.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray()));
+    }
+
+    [Fact]
+    public void PreOrderSubmit_AllDeclined_ControlsComeBack()
+    {
+        // 两笔都与盘口成交（买 104 ≥ 卖一 101，卖 90 ≤ 买一 99），成交确认都答“否”
+        Start(SeedPre("买入 104", "卖出 90"));
+        UI(() => C<TabControl>("tabMain").SelectedIndex = 5);
+        Until(() => Pre.Rows.Count == 3);
+        Call("selAll_Click");
+        decline = "确定成交吗";
+        Call("buttonOrder6_Click");
+        Until(() => C<Button>("buttonOrder6").Enabled && !C<Label>("MessageInfo").Visible);
+        Assert.Equal(2, dialogs.Count(d => d.Contains("确定成交吗")));
+        Assert.Equal(new[] { "A00101:1", "A00101:2", "合计:" }, PreIDs());
+        Assert.DoesNotContain(Orders(), o => o.FirmID == "A001");
+    }
+
+    [Fact]
+    public void PreOrderPriceHeader_SortsNumerically()
+    {
+        Start(SeedPre("买入 104", "买入 95", "买入 90.5"));
+        UI(() => C<TabControl>("tabMain").SelectedIndex = 5);
+        Until(() => Pre.Rows.Count == 4);
+        int price = UI(() => Pre.Columns["price"].Index);
+        Call("dgPreDelegate_ColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(price, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        Assert.Equal(new[] { "90.5", "95", "104", "" }, UI(() => Pre.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells["price"].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()));
     }
 
     [Fact]

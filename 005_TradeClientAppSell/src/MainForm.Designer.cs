@@ -519,8 +519,10 @@ namespace TradeClientAppSell
             this.dgPreDelegate.Dock = DockStyle.Fill;
             this.dgPreDelegate.AllowUserToAddRows = false;
             this.dgPreDelegate.RowHeadersVisible = false;
+            this.dgPreDelegate.ReadOnly = true;
             this.dgPreDelegate.Columns.Add(this.SelectFlag);
             this.dgPreDelegate.CellClick += new DataGridViewCellEventHandler(this.dgPreDelegate_CellClick);
+            this.dgPreDelegate.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.dgPreDelegate_CellBeginEdit);
             this.dgPreDelegate.CellDoubleClick += new DataGridViewCellEventHandler(this.dgPreDelegate_CellDoubleClick);
             this.dgPreDelegate.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dgPreDelegate_ColumnHeaderMouseClick);
             this.dgPreDelegate.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgPreDelegate_DataBindingComplete);

@@ -267,6 +267,15 @@ namespace TradeClientAppSell
                 dt.Columns.CollectionChanged += PreDelegateColumnsChanged;
         }
 
+        /// <summary>
+        /// 选择框只由 dgPreDelegate_CellClick 切换：Mono 的表格在 CellClick 之后还会自行切换未只读的勾选框，
+        /// 点击当前单元格时还会进入编辑（之后按编辑前的值提交）；故表格只读（见设计器）且不进入编辑
+        /// </summary>
+        private void dgPreDelegate_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            e.Cancel = true;
+        }
+
         private void PreDelegateColumnsChanged(object sender, System.ComponentModel.CollectionChangeEventArgs e)
         {
             DataTable dt = ((DataColumn)e.Element).Table;

@@ -500,13 +500,13 @@ namespace TradeClientAppSell
         }
 
         /// <summary>
-        /// Clears every checkbox, including the one on the summary row, despite the button's name.
+        /// Ticks every checkbox except the one on the summary row.
         /// </summary>
         private void selAll_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < dgPreDelegate.Rows.Count; i++)
             {
-                dgPreDelegate.Rows[i].Cells[0].Value = false;
+                dgPreDelegate.Rows[i].Cells[0].Value = dgPreDelegate.Rows[i].Cells["TransactionsCode"].Value.ToString() != "合计";
             }
         }
 
@@ -758,14 +758,9 @@ namespace TradeClientAppSell
                 OrderRequestVO orderRequestV = (OrderRequestVO) orderArr[i];
                 responseVOArr[i] = dataProcess.Order(orderRequestV);
             }
-            // With no orders left after filtering, no callback runs, so controls disabled before
-            // queuing are not re-enabled here.
-            if (orderArr.Count > 0)
-            {
-                ResponseVOArrCallback callback = OrderMessage6;
-                HandleCreated();
-                Invoke(callback, new object[] {responseVOArr});
-            }
+            ResponseVOArrCallback callback = OrderMessage6;
+            HandleCreated();
+            Invoke(callback, new object[] {responseVOArr});
         }
 
         private void OrderMessage6(ResponseVO[] responseVOArr)
