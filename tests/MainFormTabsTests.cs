@@ -145,6 +145,27 @@ public class MainFormTabsTests : MainFormEnv
     }
 
     [Fact]
+    public void HoldingsDetail_RefilterKeepsOneTotal()
+    {
+        Start();
+        Order("600001", 1, 101, 20);
+        Tab(3);
+        UI(() => C<RadioButton>("radioHdDetail").Checked = true);
+        Until(() => G("dgHoldingDetail").Visible && Col("dgHoldingDetail", "Cur_Open").SequenceEqual(new[] { "100", "20", "120" }));
+        for (int i = 0; i < 2; i++)
+        {
+            // 新加的合计行被提交（如表格离开该行时）后，按藏品过滤时它不在视图中
+            UI(() =>
+            {
+                ((System.Data.DataView)G("dgHoldingDetail").DataSource)[2].EndEdit();
+                C<ComboBox>("comboCommodityF4").SelectedItem = "600001";
+                C<ComboBox>("comboCommodityF4").SelectedItem = "全部";
+            });
+            Assert.Equal(new[] { "100", "20", "120" }, Col("dgHoldingDetail", "Cur_Open"));
+        }
+    }
+
+    [Fact]
     public void FundsTab_QueryAndTransferPage()
     {
         Start();

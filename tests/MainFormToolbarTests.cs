@@ -43,19 +43,36 @@ public class MainFormToolbarTests : MainFormEnv
         Until(() => C<DataGridView>("dgAllOrder").Rows.Count == 1);
     }
 
+    /// <summary>按键经密码框（锁定时唯一能得到焦点的控件）送出，窗体按 KeyPreview 收到</summary>
+    void Key(Keys key)
+    {
+        UI(() =>
+        {
+            TextBox box = C<TextBox>("textBoxPwd");
+            Message keyUp = Message.Create(box.Handle, 0x101, (IntPtr)key, IntPtr.Zero);
+            typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { keyUp });
+        });
+    }
+
     [Fact]
-    public void Lock_UnlocksOnlyWithUsersPassword()
+    public void Lock_HidesDataIgnoresKeys_UnlocksOnlyWithUsersPassword()
     {
         Start();
+        UI(() => C<TabControl>("tabMain").SelectedIndex = 5);
         Call("toolStripButtonLock_Click");
-        Assert.True(UI(() => C<Panel>("panelLock").Visible && !C<ToolStrip>("toolStrip").Enabled && !C<SplitContainer>("m_splitContainer").Enabled));
+        Assert.True(UI(() => C<Panel>("panelLock").Visible && !C<ToolStrip>("toolStrip").Enabled && !C<SplitContainer>("m_splitContainer").Visible && !C<StatusStrip>("statusInfo").Visible));
+        Key(Keys.F4);
+        Assert.Equal(5, UI(() => C<TabControl>("tabMain").SelectedIndex));
         UI(() => C<TextBox>("textBoxPwd").Text = "1111111");
         Call("buttonUnLock_Click");
         Assert.True(UI(() => C<Panel>("panelLock").Visible));
         Assert.Equal("密码错误，请重新输入！", UI(() => C<Label>("labelPwdInfo").Text));
         UI(() => C<TextBox>("textBoxPwd").Text = "11111111");
         Call("buttonUnLock_Click");
-        Assert.True(UI(() => !C<Panel>("panelLock").Visible && C<ToolStrip>("toolStrip").Enabled && C<SplitContainer>("m_splitContainer").Enabled));
+        Assert.True(UI(() => !C<Panel>("panelLock").Visible && C<ToolStrip>("toolStrip").Enabled && C<SplitContainer>("m_splitContainer").Visible && C<StatusStrip>("statusInfo").Visible));
+        Assert.Equal(5, UI(() => C<TabControl>("tabMain").SelectedIndex));
+        Key(Keys.F4);
+        Assert.Equal(2, UI(() => C<TabControl>("tabMain").SelectedIndex));
     }
 
     [Fact]

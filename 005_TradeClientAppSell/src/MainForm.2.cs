@@ -1056,8 +1056,13 @@ namespace TradeClientAppSell
             DataView dv = (DataView)dgHoldingDetail.DataSource;
             if (dv != null)
             {
-                // The detail view is refiltered and its total rebuilt here, without removing an
-                // earlier total row.
+                // As in QueryF4, the earlier total row (sorted last) is removed before the new
+                // filter is set, then the total is rebuilt from the filtered rows.
+                if (dv.Count > 1 && dv[dv.Count - 1].Row["CommodityID"].ToString() == "合计")
+                {
+                    dv.AllowDelete = true;
+                    dv.Delete(dv.Count - 1);
+                }
                 dv.RowFilter = firterString;
                 DataViewAddDetailHoldingSum(dv);
             }

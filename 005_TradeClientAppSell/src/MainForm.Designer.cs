@@ -622,18 +622,18 @@ namespace TradeClientAppSell
             this.numericLPrice.SetBounds(72, 176, 156, 20);
             this.numericLPrice.Visible = false;
             this.labelLargestTN.Name = "labelLargestTN";
-            this.labelLargestTN.SetBounds(6, 206, 130, 16);
+            this.labelLargestTN.SetBounds(6, 174, 130, 16);
             this.labelSpread.Name = "labelSpread";
-            this.labelSpread.SetBounds(136, 206, 92, 16);
+            this.labelSpread.SetBounds(136, 174, 92, 16);
             this.buttonOrder.Name = "buttonOrder";
-            this.buttonOrder.SetBounds(6, 224, 70, 24);
+            this.buttonOrder.SetBounds(6, 192, 70, 24);
             this.buttonOrder.Click += new System.EventHandler(this.buttonOrder_Click);
             this.buttonAddPre.Name = "buttonAddPre";
-            this.buttonAddPre.SetBounds(82, 224, 70, 24);
+            this.buttonAddPre.SetBounds(82, 192, 70, 24);
             this.buttonAddPre.Click += new System.EventHandler(this.buttonAddPre_Click);
             this.butConditionOrder.Name = "butConditionOrder";
             this.butConditionOrder.Text = "一键委托";
-            this.butConditionOrder.SetBounds(158, 224, 70, 24);
+            this.butConditionOrder.SetBounds(158, 192, 70, 24);
             this.butConditionOrder.Click += new System.EventHandler(this.butConditionOrder_Click);
             // 
             // groupBoxGNCommodit -- 行情区（三档买卖、最新、涨跌停、成交量）

@@ -77,8 +77,11 @@ namespace TradeClientAppSell
                     LockFormEvent(this, EventArgs.Empty);
                 return;
             }
-            m_splitContainer.Enabled = false;
+            //锁定时只有密码框和解锁按钮可用，不显示交易数据，快捷键不起作用
+            m_splitContainer.Visible = false;
+            statusInfo.Visible = false;
             toolStrip.Enabled = false;
+            KeyPreview = false;
             textBoxPwd.Text = "";
             panelLock.Visible = true;
             panelLock.BringToFront();
@@ -96,8 +99,10 @@ namespace TradeClientAppSell
             }
             labelPwdInfo.Text = "界面已锁定，请输入密码解锁";
             panelLock.Visible = false;
-            m_splitContainer.Enabled = true;
+            m_splitContainer.Visible = true;
+            statusInfo.Visible = true;
             toolStrip.Enabled = true;
+            KeyPreview = true;
             timerLockCount = 0;
         }
 
