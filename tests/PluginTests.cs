@@ -69,6 +69,18 @@ public class PluginTests : TestEnv
 
     [Theory]
     [InlineData("BankInterface")]
+    [InlineData("TradeSell")]
+    public void Logon_NoAnswer_Fails(string name)
+    {
+        IPlugin p = LoadPlugin(name);
+        Server.Stop();
+        string info = "";
+        Assert.False(p.Logon(ref info));
+        Assert.Equal("登录失败！服务器没有应答！", info);
+    }
+
+    [Theory]
+    [InlineData("BankInterface")]
     [InlineData("WareHouse")]
     [InlineData("TradeSell")]
     [InlineData("TradeBuy")]

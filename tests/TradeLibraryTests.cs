@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -23,6 +24,10 @@ public class TradeLibraryTests : TestEnv
     {
         using (BinaryReader r = new BinaryReader(File.OpenRead(U + ".key"), Encoding.BigEndianUnicode)) return r.ReadString();
     }
+    static void WriteKey(string key)
+    {
+        using (BinaryWriter w = new BinaryWriter(File.Create(U + ".key"), Encoding.BigEndianUnicode)) w.Write(key);
+    }
 
     [Fact]
     public void Logon_KeepsRandomKeyAndChecksPasswordAndRegisterWord()
@@ -32,8 +37,11 @@ public class TradeLibraryTests : TestEnv
         Assert.NotEmpty(key);
         Logon(); // 读 000001.key 作 RegisterWord 送回
         Assert.NotEqual(key, ReadKey());
+        // 别处（另一个工作目录）登录过之后，这里保存的先前发给该用户的注册码仍有效
+        WriteKey(key);
+        Logon();
         Assert.Contains("密码错误", Lib().Logon(new LogonRequestVO { UserID = U, Password = "Wrong#123" }).RetMessage);
-        using (BinaryWriter w = new BinaryWriter(File.Create(U + ".key"), Encoding.BigEndianUnicode)) w.Write("BAD");
+        WriteKey("BAD");
         LogonResponseVO r = Lib().Logon(new LogonRequestVO { UserID = U, Password = "11111111" });
         Assert.Equal(-1, r.RetCode);
         Assert.Contains("注册码", r.RetMessage);
@@ -107,6 +115,32 @@ public class TradeLibraryTests : TestEnv
         Assert.Equal((99.0, 40L, 160.0), (c.TradePrice, c.TradeQuantity, c.TransferPL));
         Assert.Equal(120, t.HoldingQuery(new HoldingQueryRequestVO { UserID = U }).HoldingInfoList.Single().BuyHolding);
         Assert.Equal(2, Orders(t).Last().State); // 余 10 挂单
+    }
+
+    [Fact]
+    public void NoAnswer_IsFailureWithMessage()
+    {
+        TradeLibrary t = Logon();
+        Server.Stop();
+        foreach (ResponseVO r in new ResponseVO[] { Order(t, 1, 100, 10), Lib().Logon(new LogonRequestVO { UserID = U, Password = "11111111" }) })
+        {
+            Assert.NotEqual(0, r.RetCode);
+            Assert.Equal("服务器没有应答！", r.RetMessage);
+        }
+    }
+
+    [Fact]
+    public void HoldingQuery_LatestPriceProfitAndRatio()
+    {
+        // 600002：买入挂卖 51×5（最新价 51）；乙交易商挂买 49×1，卖出平仓 1 与之成交：余 4@51，最新价 49
+        TradeLibrary t = Logon();
+        Assert.Equal(0, Order(t, 1, 51, 5, "600002").RetCode);
+        Assert.Equal(0, Logon("000002", "22222222").Order(new OrderRequestVO { UserID = "000002", MarketID = "01", CommodityID = "600002", BuySell = 1, SettleBasis = 1, Price = 49, Quantity = 1 }).RetCode);
+        t = Logon();
+        Assert.Equal(0, Order(t, 2, 49, 1, "600002", sb: 2).RetCode);
+        HoldingInfo[] h = t.HoldingQuery(new HoldingQueryRequestVO { UserID = U }).HoldingInfoList.OrderBy(x => x.CommodityID).ToArray();
+        // 600001：95×100，最新价为昨结算价 100，盈利；600002：(49-51)*4*10 亏损，比例为占持仓成本的百分比
+        Assert.Equal((500, 5.26, -80, -3.92), (h[0].NewPriceLP, Math.Round(h[0].LPRadio, 2), h[1].NewPriceLP, Math.Round(h[1].LPRadio, 2)));
     }
 
     [Fact]

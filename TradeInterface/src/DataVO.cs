@@ -130,12 +130,12 @@ namespace TradeInterface.Zenvovel.DataVO
 
     #region 返回对象
     /// <summary>
-    /// 返回结果，RetCode为0表示成功
+    /// 返回结果，RetCode为0表示成功；服务器没有应答时（未填写）为失败
     /// </summary>
     public class ResponseVO
     {
-        public long RetCode { get; set; }
-        public string RetMessage { get; set; }
+        public long RetCode { get; set; } = -1;
+        public string RetMessage { get; set; } = "服务器没有应答！";
     }
     public class LogonResponseVO : ResponseVO
     {

@@ -27,7 +27,7 @@ namespace TradeServer
 
         class Comm { public string Market, Code, Name, Variety, Delivery; public double PrevClear, Spread, Up, Down, Size, Margin, Fee; public int MinQty; public string ID { get { return Market + Code; } } }
         class Firm { public string ID, Name, Customer, CustomerName, Account, Bank, IDNum, Phone; public string[] Codes, Breeds; public double InitFund, Cash, Fees, PL; }
-        class User { public string ID, Password, RandomKey, LastIP, LastTime; public Firm Firm; public int Number; }
+        class User { public string ID, Password, LastIP, LastTime; public Firm Firm; public int Number; public HashSet<string> Keys = new HashSet<string>(); }
         class Session { public User User; public int Number; }
         class Order { public long No, Stamp, Qty, Balance; public User User; public Comm Comm; public short BS, SB, State = 1; public double Price; public string Time, WithDrawTime = ""; }
         class Trade { public long No, Qty; public Order Order; public Trade Opp; public double Price, Fee, PL; public string Time; }
@@ -228,7 +228,7 @@ namespace TradeServer
             User u;
             string err = !users.TryGetValue(q.UserID ?? "", out u) || u.Password != q.Password ? "用户代码或密码错误！"
                 : !CodeOk(u, q.EncryptCode) ? "校验码错误！"
-                : !string.IsNullOrEmpty(q.RegisterWord) && u.RandomKey != null && q.RegisterWord != u.RandomKey ? "注册码错误，请重新登录！" : null;
+                : !string.IsNullOrEmpty(q.RegisterWord) && u.Keys.Count > 0 && !u.Keys.Contains(q.RegisterWord) ? "注册码错误，请重新登录！" : null;
             if (err != null)
             {
                 rep.Result.RetCode = -1;
@@ -241,7 +241,8 @@ namespace TradeServer
             rep.Result.RetMessage = "登录成功！";
             rep.Result.LastIP = u.LastIP;
             rep.Result.LastTime = u.LastTime;
-            rep.Result.RandomKey = u.RandomKey = rnd.Next().ToString("X8") + rnd.Next().ToString("X8");
+            rep.Result.RandomKey = rnd.Next().ToString("X8") + rnd.Next().ToString("X8");
+            u.Keys.Add(rep.Result.RandomKey);
             u.LastIP = ip;
             u.LastTime = Now;
             return rep;
@@ -395,9 +396,10 @@ namespace TradeServer
                 var b = g.Where(l => l.BS == 1).ToList();
                 var s = g.Where(l => l.BS == 2).ToList();
                 long bq = b.Sum(l => l.Qty), sq = s.Sum(l => l.Qty);
+                double lp = Floating(g), cost = g.Sum(l => Amount(l.Comm, l.Price, l.Qty));
                 rep.ResultList.HoldingInfoList.Add(new M_HoldingInfo { CommodityID = g.Key.ID, CustomerID = u.Firm.Customer, BuyHolding = bq, SellHolding = sq, BuyVHolding = Closable(u.Firm, g.Key, 2), SellVHolding = Closable(u.Firm, g.Key, 1),
                     BuyAverage = bq == 0 ? 0 : b.Sum(l => l.Price * l.Qty) / bq, SellAverage = sq == 0 ? 0 : s.Sum(l => l.Price * l.Qty) / sq,
-                    Bail = g.Sum(l => Amount(l.Comm, l.Price, l.Qty) * l.Comm.Margin), FloatingLP = Floating(g), MarketValue = Amount(g.Key, Last(g.Key), bq + sq) });
+                    Bail = g.Sum(l => Amount(l.Comm, l.Price, l.Qty) * l.Comm.Margin), FloatingLP = lp, NewPriceLP = lp, LPRadio = cost == 0 ? 0 : lp / cost * 100, MarketValue = Amount(g.Key, Last(g.Key), bq + sq) });
             }
             rep.Result.TotalRecord = rep.ResultList.HoldingInfoList.Count;
             return rep;
