@@ -182,6 +182,16 @@ public class MainFormTests : MainFormEnv
     }
 
     [Fact]
+    public void Order_NoAnswer_FailureInStatusLine()
+    {
+        Start();
+        Server.Stop();
+        Entry("600001", 100, 20);
+        Call("buttonOrder_Click");
+        Until(() => Info == "信息提示：服务器没有应答！" && C<Button>("buttonOrder").Enabled);
+    }
+
+    [Fact]
     public void QtyEnter_ShowsLargestTradeableQuantity()
     {
         Start();

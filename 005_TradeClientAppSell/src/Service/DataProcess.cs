@@ -16,6 +16,8 @@ namespace TradeClientAppSell.Service
         public Hashtable ht_CommodityInfo = new Hashtable();
         //藏品代码 -> 市场代码（持仓明细不带市场）
         private Hashtable htMarket = new Hashtable();
+        //藏品代码 -> 最近查到的藏品信息（查询失败时用）
+        private Hashtable htCommodityInfoVO = new Hashtable();
         //委托状态，下标为 State
         private static readonly string[] StateStrArr = { "", "未成交", "部分成交", "全部成交", "已撤单", "部分成交部分撤单" };
         private static readonly Type S = typeof(string), I = typeof(int), L = typeof(long), D = typeof(double);
@@ -39,20 +41,23 @@ namespace TradeClientAppSell.Service
 
         #region 藏品信息、行情
         /// <summary>
-        /// 查询藏品信息，返回的藏品都记入 ht_CommodityInfo；commodityID 为空时查询全部藏品并返回 null
+        /// 查询藏品信息，返回的藏品都记入 ht_CommodityInfo；commodityID 为空时查询全部藏品并返回 null；
+        /// 查询失败（如服务器没有应答）时返回最近查到的该藏品信息
         /// </summary>
         public CommodityInfo QueryCommodityInfo(string marketID, string commodityID)
         {
             CommodityQueryRequestVO req = new CommodityQueryRequestVO { UserID = Global.UserID, MarketID = marketID, CommodityID = commodityID };
+            CommodityQueryResponseVO response = Global.TradeLibrary.CommodityQuery(req);
             CommodityInfo result = null;
-            foreach (CommodityInfo info in Global.TradeLibrary.CommodityQuery(req).CommodityInfoList ?? new List<CommodityInfo>())
+            foreach (CommodityInfo info in response.CommodityInfoList ?? new List<CommodityInfo>())
             {
                 ht_CommodityInfo[info.CommodityID] = info.CommodityName;
                 htMarket[info.CommodityID] = info.MarketID;
+                htCommodityInfoVO[info.CommodityID] = info;
                 if (info.CommodityID == commodityID)
                     result = info;
             }
-            return result;
+            return response.RetCode != 0 ? (CommodityInfo)htCommodityInfoVO[commodityID ?? ""] : result;
         }
 
         /// <summary>
