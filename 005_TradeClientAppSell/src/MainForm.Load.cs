@@ -262,8 +262,6 @@ namespace TradeClientAppSell
             if (dt == null)
                 return;
             SetColumns(dgPreDelegate, preOrderItemInfo);
-            foreach (DataGridViewColumn column in dgPreDelegate.Columns)
-                column.ReadOnly = column.Index > 0;
             if (!dt.Columns.Contains("AutoID"))
                 dt.Columns.CollectionChanged += PreDelegateColumnsChanged;
         }
