@@ -166,6 +166,37 @@ public class MainFormTabsTests : MainFormEnv
     }
 
     [Fact]
+    public void TotalRows_CurrentCellLeavesTotal_OneGridRowPerViewRow()
+    {
+        Start();
+        Order("600001", 1, 101, 20);
+        Order("600001", 1, 101, 10);
+        Order("600002", 1, 51, 3);
+        // 当前单元格从合计行移到数据行（Mono 的表格此时提交 AddNew 加入的合计行）：表格行数仍与视图行数相同
+        Func<string, int[]> leaveTotal = name => UI(() =>
+        {
+            DataGridView g = G(name);
+            int[] extra = new int[2];
+            for (int i = 0; i < 2; i++)
+            {
+                g.CurrentCell = g[1, g.RowCount - 1];
+                g.CurrentCell = g[1, 0];
+                extra[i] = g.RowCount - g.BindingContext[g.DataSource, g.DataMember].Count;
+            }
+            return extra;
+        });
+        Tab(3);
+        Until(() => Col("dgHoldingCollect", "CommodityID").LastOrDefault() == "合计");
+        Assert.Equal(new[] { 0, 0 }, leaveTotal("dgHoldingCollect"));
+        UI(() => C<RadioButton>("radioHdDetail").Checked = true);
+        Until(() => G("dgHoldingDetail").Visible && Col("dgHoldingDetail", "CommodityID").LastOrDefault() == "合计");
+        Assert.Equal(new[] { 0, 0 }, leaveTotal("dgHoldingDetail"));
+        Tab(2);
+        Until(() => Col("dgTrade", "Time").LastOrDefault() == "合计");
+        Assert.Equal(new[] { 0, 0 }, leaveTotal("dgTrade"));
+    }
+
+    [Fact]
     public void FundsTab_QueryAndTransferPage()
     {
         Start();

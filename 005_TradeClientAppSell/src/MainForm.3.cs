@@ -61,6 +61,8 @@ namespace TradeClientAppSell
         /// </summary>
         private void DataViewAddHoldingSum(DataView dataView)
         {
+            // A committed totals row stays shown under any filter, and the removal below finds it.
+            dataView.RowFilter = "(" + dataView.RowFilter + ") or CommodityID = '合计'";
             // Any earlier totals row is removed before summing, so its already-summed values are
             // not added in again. The first branch covers the usual case, where that row sorts
             // last.
@@ -118,6 +120,10 @@ namespace TradeClientAppSell
                 drv["NewPriceLP"] = NewPriceLP.ToString("n");
                 drv["MarketValue"] = MarketValue.ToString("n");
                 drv["AutoID"] = 100;
+                // The totals row is committed here and the grid rebound: when Mono's grid commits a
+                // pending row itself, it keeps a second, blank row for it.
+                drv.EndEdit();
+                ((CurrencyManager)BindingContext[dataView]).Refresh();
                 dataView.Table.Columns["AutoID"].ColumnMapping = MappingType.Hidden;
                 // Data rows get AutoID 1 and the totals row gets 100. Sorting on AutoID first
                 // therefore keeps the totals row below every data row, whatever the other sort
@@ -136,6 +142,7 @@ namespace TradeClientAppSell
         /// </summary>
         private void DataViewAddDetailHoldingSum(DataView dataView)
         {
+            dataView.RowFilter = "(" + dataView.RowFilter + ") or CommodityID = '合计'";
 
             if (dataView.Count > 1 && dataView[dataView.Count - 1].Row["CommodityID"].ToString() == "合计")
             {
@@ -181,6 +188,8 @@ namespace TradeClientAppSell
                 drv["GoodsQty"] = GoodsQty;
                 drv["Margin"] = Market.ToString("n");
                 drv["AutoID"] = 100;
+                drv.EndEdit();
+                ((CurrencyManager)BindingContext[dataView]).Refresh();
                 dataView.Table.Columns["AutoID"].ColumnMapping = MappingType.Hidden;
                 dataView.Sort = " AutoID ASC,  TransactionsCode ASC,  CommodityID ASC ";
                 HjF5(dgHoldingDetail);
@@ -890,6 +899,7 @@ namespace TradeClientAppSell
         /// </summary>
         private void DataViewAddSum(DataView dataView)
         {
+            dataView.RowFilter = "(" + dataView.RowFilter + ") or Time = '合计'";
             if (dataView.Count > 1 && dataView[dataView.Count - 1].Row["Time"].ToString() == "合计")
             {
                 dataView.AllowDelete = true;
@@ -937,6 +947,8 @@ namespace TradeClientAppSell
                 // DataView. The value 1000000 therefore keeps the totals row last under the
                 // "AutoID ASC" prefix used by the header-click sort.
                 drv["AutoID"] = 1000000;
+                drv.EndEdit();
+                ((CurrencyManager)BindingContext[dataView.Table]).Refresh();
 
                 dataView.Table.Columns["AutoID"].ColumnMapping = MappingType.Hidden;
                 HjF4();
