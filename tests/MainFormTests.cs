@@ -74,11 +74,17 @@ public class MainFormEnv : TestEnv
         if (form != null)
         {
             // 等窗体的后台查询做完再关闭（否则其 Invoke 落在已关闭的窗体上）
-            for (int i = 0; i < 100 && Busy() > busy; i++) Thread.Sleep(100);
+            Idle();
             form.Invoke((Action)form.Close);
             ui.Join(10000);
         }
         base.Dispose();
+    }
+
+    /// <summary>等窗体的后台查询做完</summary>
+    protected void Idle()
+    {
+        for (int i = 0; i < 100 && Busy() > busy; i++) Thread.Sleep(100);
     }
 
     protected T C<T>(string name) { return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form); }
@@ -179,6 +185,24 @@ public class MainFormTests : MainFormEnv
         Call("buttonOrder_Click");
         Until(() => Info == message && C<Button>("buttonOrder").Enabled);
         Assert.Empty(Orders().Where(o => o.FirmID == "A001"));
+    }
+
+    [Fact]
+    public void QuotePanel_OnlySelectedCommodityOfItsMarket()
+    {
+        Start();
+        string[] expected = { "700001 邮票小版张", "20.5", "最小变动：0.01" };
+        Func<string[]> panel = () => UI(() => new[] { C<Label>("labelGNInfo").Text, C<Label>("labelSP1").Text, C<Label>("labelSpread").Text });
+        // 行情选择：换到另一市场，再选一个不存在的藏品（逐个市场找过后回到原市场）：行情区是所选市场的所选藏品
+        for (int i = 0; i < 10; i++)
+        {
+            UI(() => { form.SetOrderInfo("600002", 0, 0); form.SetOrderInfo("700001", 0, 0); form.SetOrderInfo("999999", 0, 0); });
+            Idle();
+            Assert.Equal(expected, panel());
+        }
+        // 已不是所选的藏品（一部的 600001）的答复：行情区不变
+        typeof(MainForm).GetMethod("QueryGNCommodity", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new[] { "01", "600001" } });
+        Assert.Equal(expected, panel());
     }
 
     [Fact]

@@ -186,17 +186,25 @@ namespace TradeClientAppSell
             currentCommodity = GetCommodityID(comboCommodity.Text);
             commdityInfo = new CommdityInfoCallback(FillCommodityInfo);
             fillGNText = new StringObjCallback(FillGNText);
-            ThreadPool.QueueUserWorkItem(QueryGNCommodity, currentCommodity);
+            //查询用选中该藏品时的市场
+            ThreadPool.QueueUserWorkItem(QueryGNCommodity, new string[] { marketID, currentCommodity });
         }
 
-        private void QueryGNCommodity(object commodityID)
+        private void QueryGNCommodity(object selection)
         {
-            CommodityInfo commodityInfo = GetCommodityInfo((string)commodityID);
-            CommData commData = dataProcess.QueryGNCommodityInfo(marketID, (string)commodityID);
+            string[] sel = (string[])selection;
+            CommodityInfo commodityInfo = dataProcess.QueryCommodityInfo(sel[0], sel[1]);
+            CommData commData = dataProcess.QueryGNCommodityInfo(sel[0], sel[1]);
             HandleCreated();
-            if (commodityInfo != null)
-                Invoke(commdityInfo, new object[] { commodityInfo });
-            Invoke(fillGNText, new object[] { commData });
+            Invoke((MethodInvoker)delegate
+            {
+                //答复到达时已选了别的市场或藏品：行情区不变
+                if (sel[0] != marketID || sel[1] != currentCommodity)
+                    return;
+                if (commodityInfo != null)
+                    commdityInfo(commodityInfo);
+                fillGNText(commData);
+            });
         }
 
         private void FillCommodityInfo(CommodityInfo commodityInfo)
