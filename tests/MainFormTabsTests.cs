@@ -101,6 +101,10 @@ public class MainFormTabsTests : MainFormEnv
         Assert.Equal(Col("dgTrade", "Comm").Take(4).Sum(v => double.Parse(v)), double.Parse(Col("dgTrade", "Comm")[4]), 2);
         Pick("comboCommodityF3", "600001");
         Until(() => Col("dgTrade", "Qty").SequenceEqual(new[] { "30", "10", "50", "90" }));
+        Pick("comboTrancF3", "A00102");
+        Until(() => Col("dgTrade", "Qty").Count == 0);
+        Pick("comboTrancF3", "A00101");
+        Until(() => Col("dgTrade", "Qty").SequenceEqual(new[] { "30", "10", "50", "90" }));
         UI(() => C<ComboBox>("comboB_S").SelectedIndex = 2);
         Until(() => Col("dgTrade", "Qty").SequenceEqual(new[] { "30" }));
         UI(() => C<RadioButton>("radioTradeSum").Checked = true);

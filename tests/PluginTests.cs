@@ -119,6 +119,11 @@ public class PluginTests : TestEnv
         Assert.False(p.IsEnable);
         Assert.False(p.Logon(ref info));
         Assert.Equal("没有初始化通讯对象，登录失败！", info);
+        // 宿主的配置表里没有本插件的项：同样停用
+        IPlugin q = (IPlugin)System.Activator.CreateInstance(p.GetType());
+        q.Host = new Host(U, P);
+        q.Initialize();
+        Assert.False(q.IsEnable);
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using HttpTrade.Zenvovel.MEBS.Lib;
+using HttpTrade.Zenvovel.MEBS.VO;
 using TradeInterface.Zenvovel.DataVO;
 using Xunit;
 
@@ -186,6 +187,11 @@ public class TradeLibraryTests : TestEnv
         var s = t.TradeSumQuery(new TradeSumQueryRequestVO { UserID = U }).TradeSumInfoList.ToDictionary(x => x.CommodityID);
         Assert.Equal((30L, 101.0), (s["600001"].BuyQty, s["600001"].BuyAvg));
         Assert.Equal(100 * 20.5 * 0.001, s["700001"].BuyComm, 6);
+        // 当天的成交缓存文件（满 500 笔写入）再次登录时读入：之后的查询不把读入的成交再写进文件
+        t.WriteInfo(Enumerable.Range(1, 500).Select(i => new M_TradeInfo { TradeNO = i, CommodityID = "01600001" }).ToList());
+        long size = new FileInfo(U + "tradebuffer.buf").Length;
+        Assert.Equal(500, Logon().TradeQuery(q).TradeInfoList.Count);
+        Assert.Equal(size, new FileInfo(U + "tradebuffer.buf").Length);
     }
 
     [Fact]

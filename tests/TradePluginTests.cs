@@ -147,6 +147,8 @@ public class TradePluginTests : TestEnv
         Server.Stop();
         for (int i = 0; i < 100 && !File.ReadAllText("log.txt").Contains("mainForm_ChangeServerEvent: -------------------127.0.0.1"); i++) Thread.Sleep(100);
         Assert.Contains("mainForm_ChangeServerEvent: -------------------127.0.0.1", File.ReadAllText("log.txt"));
+        // 主窗体经 Global.TradeLibrary 用插件为新线路建的通讯对象
+        Assert.True(UI(() => plugin.GetType().GetField("tradeLibrary", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(plugin) == Global.TradeLibrary));
     }
 
     [Theory]

@@ -406,7 +406,7 @@ namespace BankInterFacePlugin
             if (myHost != null && myHost.HtConfigInfo != null)
             {
                 PluginConfigInfo pci = (PluginConfigInfo)myHost.HtConfigInfo[myName];
-                xmlDoc = pci.XmlDoc;
+                xmlDoc = pci?.XmlDoc;
             }
 
             if (xmlDoc == null)
@@ -559,13 +559,6 @@ namespace BankInterFacePlugin
         /// </summary>
         public void Dispose()
         {
-            #region 释放通讯接口
-            if (tradeLibrary != null)
-            {
-                tradeLibrary.Dispose();
-            }
-            #endregion
-
             #region 释放内存空间
             if (myPreLoginForm != null && !myPreLoginForm.IsDisposed)
             {
@@ -586,6 +579,13 @@ namespace BankInterFacePlugin
                 {
                     WriteLog.WriteMsg(myText + "注销用户时发生错误，错误信息：" + strInfo);
                 }
+            }
+            #endregion
+
+            #region 释放通讯接口
+            if (tradeLibrary != null)
+            {
+                tradeLibrary.Dispose();
             }
             #endregion
         }

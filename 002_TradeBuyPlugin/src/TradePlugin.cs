@@ -199,7 +199,7 @@ namespace TradeBuyPlugin
             // The host's entry for this plugin is cast to PluginConfigInfo, so it must be of that
             // type or the cast throws.
             if (myHost != null && myHost.HtConfigInfo != null)//应从主配置文件ConfigInfo中取
-                xdConfigInfo = ((PluginConfigInfo)myHost.HtConfigInfo[myName]).XmlDoc;
+                xdConfigInfo = ((PluginConfigInfo)myHost.HtConfigInfo[myName])?.XmlDoc;
 
             // Without configuration the plugin disables itself and returns. No server is chosen
             // and tradeLibrary stays null, so Logon reports that no communication object exists.
@@ -617,7 +617,7 @@ namespace TradeBuyPlugin
                             InterFace.TopLevel = false;
                             // Drops the last toolbar button, so the toolbar must hold at least one
                             // item. On an empty toolbar RemoveAt(-1) throws, the catch below
-                            // leaves info empty and myloggedForm is not assigned.
+                            // sets info and myloggedForm is not assigned.
                             mainForm.toolStrip.Items.RemoveAt(mainForm.toolStrip.Items.Count - 1);
 
                             mainForm.MinLineEvent += new InterFace.CommodityInfoEventHander(mainForm_MinLineEvent);
@@ -628,11 +628,11 @@ namespace TradeBuyPlugin
                             // construction leaves the previous form reference untouched.
                             myloggedForm = mainForm;
                         }
-                        catch (Exception)
+                        catch (Exception x)
                         {
-                            // On failure info is cleared and the current myloggedForm is returned,
-                            // which may be null or disposed.
-                            info = "";
+                            // On failure info holds the error and the current myloggedForm is
+                            // returned, which may be null or disposed.
+                            info = x.Message;
                         }
                     }
                     return myloggedForm;
@@ -652,6 +652,7 @@ namespace TradeBuyPlugin
             #region 线路选择
             ip = cl.GainLine();
             GetCommunicationUrl(curServer, ip);
+            TradeClientAppSell.Library.Global.TradeLibrary = tradeLibrary;
 
             WriteLog.WriteMsg("mainForm_ChangeServerEvent: -------------------" + ip);
 
@@ -708,7 +709,9 @@ namespace TradeBuyPlugin
         private ScreenSize getScreenSize()
         {
             //获取系统屏幕的大小
-            System.Drawing.Rectangle rect = Screen.GetWorkingArea(new Form1());
+            Form1 form1 = new Form1();
+            System.Drawing.Rectangle rect = Screen.GetWorkingArea(form1);
+            form1.Dispose();
             int sWidth = rect.Width;
             int sHeight = rect.Height;
 
@@ -815,10 +818,6 @@ namespace TradeBuyPlugin
         /// </summary>
         public void Dispose()
         {
-            if (tradeLibrary != null)
-            {
-                tradeLibrary.Dispose();
-            }
             //保存交易界面里的数据
             if (myPreLoginForm != null && myPreLoginForm.IsDisposed == false)
             {
@@ -843,6 +842,10 @@ namespace TradeBuyPlugin
                 {
                     WriteLog.WriteMsg(myText + "注销用户时发生错误，错误信息：" + info);
                 }
+            }
+            if (tradeLibrary != null)
+            {
+                tradeLibrary.Dispose();
             }
         }
         #endregion

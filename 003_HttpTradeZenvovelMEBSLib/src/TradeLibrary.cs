@@ -247,7 +247,7 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
             }
             if (result.RetCode == 0)
             {
-                tradebuffer = request.UserID + tradebuffer;
+                tradebuffer = request.UserID + "tradebuffer.buf";
                 FileInfo fgg = new FileInfo(tradebuffer);
                 if (fgg.Exists)
                 {
@@ -257,7 +257,9 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
                     }
                     else
                     {
+                        tradeListBuffer.Clear();
                         ReadInfo(tradeListBuffer);
+                        isWriteFile = true;
                         if (tradeListBuffer != null && tradeListBuffer.Count > 0)
                         {
                             lastTradeId = tradeListBuffer[tradeListBuffer.Count - 1].TradeNO;

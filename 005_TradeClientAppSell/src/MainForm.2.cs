@@ -271,7 +271,8 @@ namespace TradeClientAppSell
 			ImageList imageList=new ImageList();
 			// The 1-pixel-wide image list is there only to set the row height to 15 pixels.
 			imageList.ImageSize=new System.Drawing.Size(1,15);
-			//设置listView1的图片为刚刚创建的列表
+			//设置listView1的图片为刚刚创建的列表，释放上次创建的列表
+			lstVFunds.SmallImageList?.Dispose();
 			lstVFunds.SmallImageList=imageList;
             FirmInfoResponseVO firmInfoResponseVO = (FirmInfoResponseVO)_firmInfoResponseVO;
             string codeStr = string.Empty;
@@ -911,9 +912,8 @@ namespace TradeClientAppSell
                     {
                         dgHoldingCollect.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
                     }
-                    // Contains is a substring test on the whole item string. A column name that
-                    // appears inside another item name stays visible.
-                    if (holdingItemInfo.m_strItems.Contains(dgHoldingCollect.Columns[i].Name) == false)
+                    // A column is shown only when its name is one whole item of the item string.
+                    if ((";" + holdingItemInfo.m_strItems).Contains(";" + dgHoldingCollect.Columns[i].Name + ";") == false)
                     {
                         dgHoldingCollect.Columns[i].Visible = false;
                     }
@@ -975,7 +975,7 @@ namespace TradeClientAppSell
                     {
                         dgHoldingDetail.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
                     }
-                    if (holdingDetailItemInfo.m_strItems.Contains(dgHoldingDetail.Columns[i].Name) == false)
+                    if ((";" + holdingDetailItemInfo.m_strItems).Contains(";" + dgHoldingDetail.Columns[i].Name + ";") == false)
                     {
                         dgHoldingDetail.Columns[i].Visible = false;
                     }
@@ -1014,9 +1014,9 @@ namespace TradeClientAppSell
             {
                 return;
             }
-            // The last row is taken to be the previous total and is deleted before a new one is
-            // added. With one row or none, nothing is deleted.
-            if (dv.Count > 1)
+            // The last row is deleted before a new total is added only when it is the previous total
+            // (sorted last). With one row or none, nothing is deleted.
+            if (dv.Count > 1 && dv[dv.Count - 1].Row["CommodityID"].ToString() == "合计")
             {
                 dv.AllowDelete = true;
                 dv.Delete(dv.Count - 1);

@@ -709,7 +709,7 @@ namespace TradeClientAppSell
                         {
                             dgTrade.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
                         }
-                        if (!tradeItemInfo.m_strItems.Contains(dgTrade.Columns[i].Name + ";"))
+                        if (!(";" + tradeItemInfo.m_strItems).Contains(";" + dgTrade.Columns[i].Name + ";"))
                         {
                             dgTrade.Columns[i].Visible = false;
                         }
@@ -774,7 +774,7 @@ namespace TradeClientAppSell
                         {
                             dgTradeSum.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
                         }
-                        if (!tradeSumItemInfo.m_strItems.Contains(dgTradeSum.Columns[i].Name + ";"))
+                        if (!(";" + tradeSumItemInfo.m_strItems).Contains(";" + dgTradeSum.Columns[i].Name + ";"))
                         {
                             dgTradeSum.Columns[i].Visible = false;
                         }
@@ -791,7 +791,7 @@ namespace TradeClientAppSell
         private void QueryF3()
         {
             DataTable datatable = (DataTable)this.dgTrade.DataSource;
-            DataView dataView = datatable.DefaultView;
+            DataView dataView = datatable?.DefaultView;
 
             if (dataView == null) return;
 
@@ -807,6 +807,7 @@ namespace TradeClientAppSell
             if (comboTrancF3.SelectedIndex != 0)
             {
                 strTranc = " and TransactionsCode= '" + comboTrancF3.Text.Replace("'", "''") + "' ";
+                strFilter += strTranc;
             }
             else
             {
@@ -849,7 +850,7 @@ namespace TradeClientAppSell
         private void QuerySumF3()
         {
             DataTable datatable = (DataTable)this.dgTradeSum.DataSource;
-            DataView dataView = datatable.DefaultView;
+            DataView dataView = datatable?.DefaultView;
             if (dataView == null) return;
             string strFilter = " 1=1 ";
             if (comboCommodityF3.SelectedIndex != 0)

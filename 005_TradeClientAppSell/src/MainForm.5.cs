@@ -382,9 +382,8 @@ namespace TradeClientAppSell
 			{
 				preorder_commodityInfo = new PreOrder_CommdityInfoCallback(ThPreOrder);
 				this.HandleCreated();
-				// A missing commodity is passed on as an empty CommodityInfo, so ThPreOrder always
-				// receives a non-null argument from here.
-				this.Invoke(preorder_commodityInfo, new object[] { new CommodityInfo() });
+				// A missing commodity is passed on as null, so ThPreOrder reports that it does not exist.
+				this.Invoke(preorder_commodityInfo, new object[] { null });
 				return;
 			}
 		}
@@ -780,7 +779,7 @@ namespace TradeClientAppSell
 			}
 			// The largest quantity is calculated only for a price inside the daily band, or when
 			// LPrice is in use. Otherwise TradeNum stays 0.
-			if (System.Convert.ToDouble(numericPrice.Value) <= commodityInfo.SpreadUp && System.Convert.ToDouble(numericPrice.Value) >= commodityInfo.SpreadDown || numericLPrice.Visible == true)
+			if (Convert.ToDouble(ht["numericPrice"]) <= commodityInfo.SpreadUp && Convert.ToDouble(ht["numericPrice"]) >= commodityInfo.SpreadDown || numericLPrice.Visible == true)
 			{
 				//查合约表C品种以及选择择的价格
 				TradeNum = dataProcess.CalculatLargestTradeNum(commodityInfo, Convert.ToDouble(ht["numericPrice"]), Convert.ToInt16(ht["B_SType"]), Convert.ToInt16(ht["O_LType"]),

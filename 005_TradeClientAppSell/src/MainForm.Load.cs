@@ -368,7 +368,7 @@ namespace TradeClientAppSell
                     column.DefaultCellStyle.Format = colItemInfo.format;
                     column.SortMode = colItemInfo.sortID == 1 ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
                 }
-                column.Visible = itemInfo.m_strItems.Contains(column.Name + ";");
+                column.Visible = (";" + itemInfo.m_strItems).Contains(";" + column.Name + ";");
             }
         }
 

@@ -315,6 +315,7 @@ namespace TradeClientAppSell
                     // Keys in a group are split by ';'; unknown keys are skipped with continue and
                     // take no row.
                     string[] itemKeys = groups[g].Split(';');
+                    int shown = 0;
                     for (int row = 0; row < itemKeys.Length; row++)
                     {
                         string itemValue;
@@ -339,16 +340,19 @@ namespace TradeClientAppSell
                                 continue;
                         }
                         ColItemInfo columnInfo = (ColItemInfo) investorItemInfo.m_htItemInfo[itemKeys[row]];
-                        // The row index selects the existing ListView row, so the second group
-                        // adds its pair onto the rows of the first.
-                        ListViewItem item = row < listVInvestor.Items.Count ? listVInvestor.Items[row] : null;
+                        // The count of items shown so far selects the existing ListView row, so the
+                        // second group adds its pair onto the rows of the first; a row the first
+                        // group left empty gets empty cells before the pair.
+                        ListViewItem item = shown < listVInvestor.Items.Count ? listVInvestor.Items[shown] : null;
+                        shown++;
                         if (item == null)
                         {
-                            item = new ListViewItem(columnInfo.name);
+                            item = new ListViewItem(g == 0 ? columnInfo.name : "");
                             listVInvestor.Items.Add(item);
                         }
-                        else
+                        if (g > 0)
                         {
+                            while (item.SubItems.Count < 2 * g) item.SubItems.Add("");
                             item.SubItems.Add(columnInfo.name);
                         }
                         item.SubItems.Add(itemValue);
@@ -397,7 +401,7 @@ namespace TradeClientAppSell
                         }
                         // This is a substring test on the configured item string, so a column
                         // whose name is contained in a longer listed name also stays visible.
-                        if (!preOrderItemInfo.m_strItems.Contains(dgPreDelegate.Columns[i].Name))
+                        if (!(";" + preOrderItemInfo.m_strItems).Contains(";" + dgPreDelegate.Columns[i].Name + ";"))
                         {
                             dgPreDelegate.Columns[i].Visible = false;
                         }

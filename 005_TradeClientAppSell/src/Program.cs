@@ -31,14 +31,19 @@ namespace TradeClientAppSell
             TradeClientAppSell.Library.Global.TradeLibrary.Initialize();//初始化交易对象
 
             TradeInterface.Zenvovel.DataVO.LogonRequestVO dataVO = new TradeInterface.Zenvovel.DataVO.LogonRequestVO();
-            dataVO.UserID = "000001";
-            dataVO.Password = "11111111";
+            dataVO.UserID = (string)TradeClientAppSell.Library.Global.HTConfig["UserID"];
+            dataVO.Password = (string)TradeClientAppSell.Library.Global.HTConfig["Password"];
 
             TradeClientAppSell.Library.Global.UserID = dataVO.UserID;
             TradeClientAppSell.Library.Global.Password = dataVO.Password;
             TradeClientAppSell.Library.Global.RegisterWord = dataVO.RegisterWord;
 
             TradeInterface.Zenvovel.DataVO.ResponseVO resVO = TradeClientAppSell.Library.Global.TradeLibrary.Logon(dataVO);
+            if (resVO.RetCode != 0)
+            {
+                MessageBox.Show("登录失败！" + resVO.RetMessage, "错误提示", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
             TradeClientAppSell.Library.Global.TradeLibrary.CheckUser(dataVO.UserID);   
             Application.Run(new MainForm());
         }

@@ -307,7 +307,7 @@ namespace TradeSellPlugin{
             if ((this.myHost != null) && (this.myHost.HtConfigInfo != null))
             {
                 pci = (PluginInterface.PluginConfigInfo)this.myHost.HtConfigInfo[this.myName];
-                xdoc = pci.XmlDoc;
+                xdoc = pci?.XmlDoc;
             }
 
             // With no configuration document the plugin disables itself and leaves cl set but
@@ -715,13 +715,13 @@ namespace TradeSellPlugin{
                         tm.LockFormEvent+=new EventHandler(mainForm_LockFormEvent);
                         //换服务
                         tm.ChangeServerEvent += new EventHandler(mainForm_ChangeServerEvent);
-                        // If construction throws, info is cleared and myLoginedForm keeps its old
-                        // value, which may be null or a disposed form.
+                        // If construction throws, info holds the error and myLoginedForm keeps its
+                        // old value, which may be null or a disposed form.
                         this.myLoginedForm = tm;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        info = "";
+                        info = ex.Message;
                     }
                 }
 
@@ -735,8 +735,8 @@ namespace TradeSellPlugin{
         }
 
         /// <summary>
-        /// Switching servers selects a new IP and rebuilds tradeLibrary, but Global.TradeLibrary is
-        /// not updated here.
+        /// Switching servers selects a new IP and rebuilds tradeLibrary, which the window then uses
+        /// through Global.TradeLibrary.
         /// </summary>
         void mainForm_ChangeServerEvent(object sender, EventArgs e)
         {
@@ -745,6 +745,7 @@ namespace TradeSellPlugin{
 
             //获取接入路径
             GetCommunicationUrl(curServer, ip);
+            Global.TradeLibrary = this.tradeLibrary;
 
             WriteLog.WriteMsg(@"mainForm_ChangeServerEvent: -------------------" + ip);
         }
@@ -791,7 +792,9 @@ namespace TradeSellPlugin{
         private ScreenSize getScreenSize()
         {
             // A new Form1 is created only to learn which screen's working area applies.
-            System.Drawing.Rectangle rect = Screen.GetWorkingArea(new Form1());
+            Form1 form1 = new Form1();
+            System.Drawing.Rectangle rect = Screen.GetWorkingArea(form1);
+            form1.Dispose();
             int width = rect.Width;
             int hight = rect.Height;
             ScreenSize ScreenSize = new ScreenSize();
@@ -883,13 +886,6 @@ namespace TradeSellPlugin{
         /// </summary>
         public void Dispose()
         {
-            // The trade library is disposed before the logoff below, and Logoff then sends its
-            // request through this already disposed object.
-            if (this.tradeLibrary != null)
-            {
-                this.tradeLibrary.Dispose();
-            }
-
             if (myPreLoginForm != null && !(myPreLoginForm.IsDisposed))
             {//关闭创建的子窗口
                 MainForm mf = (MainForm)myPreLoginForm;
@@ -911,6 +907,12 @@ namespace TradeSellPlugin{
                 {
                     WriteLog.WriteMsg(this.myText + "注销用户时发生错误，错误信息：" + info);
                 }
+            }
+
+            // The trade library is disposed after the logoff above has been sent through it.
+            if (this.tradeLibrary != null)
+            {
+                this.tradeLibrary.Dispose();
             }
         }
     }

@@ -178,7 +178,7 @@ namespace WareHouse
 			if (this.myHost != null && this.myHost.HtConfigInfo != null)
 			{
 				PluginConfigInfo pluginInfo = (PluginConfigInfo)this.myHost.HtConfigInfo[myName];
-				pluginDoc = pluginInfo.XmlDoc;
+				pluginDoc = pluginInfo?.XmlDoc;
 			}
 
 			// The plugin is disabled when the host or its configuration table is missing, and also
@@ -577,11 +577,6 @@ namespace WareHouse
 		/// </summary>
 		public void Dispose()
 		{
-			if (this.tradeLibrary != null)
-			{
-				this.tradeLibrary.Dispose();
-			}
-
 			//关闭显示窗体
 			if (this.myPreLoginForm != null && this.myPreLoginForm.IsDisposed == false)
 			{
@@ -599,6 +594,11 @@ namespace WareHouse
 				bool blnResult = this.Logoff(ref info);
 				if (!blnResult)
 					WriteLog.WriteMsg(this.myText + "注销用户时发生错误，错误信息：" + info);
+			}
+
+			if (this.tradeLibrary != null)
+			{
+				this.tradeLibrary.Dispose();
 			}
 		}
 	}
