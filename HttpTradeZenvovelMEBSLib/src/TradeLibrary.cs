@@ -130,16 +130,16 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
             if (File.Exists(username + ".key"))
             {
                 FileStream fs1 = new FileStream(username + ".key", FileMode.Open);
-                BinaryReader bw1 = new BinaryReader(fs1, System.Text.Encoding.BigEndianUnicode);
+                BinaryReader br1 = new BinaryReader(fs1, System.Text.Encoding.BigEndianUnicode);
                 try
                 {
-                    result = bw1.ReadString();
+                    result = br1.ReadString();
                 }
                 catch
                 {
                     result = "";
                 }
-                bw1.Close();
+                br1.Close();
                 fs1.Close();
 
             }
@@ -248,12 +248,12 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
             if (result.RetCode == 0)
             {
                 tradebuffer = request.UserID + "tradebuffer.buf";
-                FileInfo fgg = new FileInfo(tradebuffer);
-                if (fgg.Exists)
+                FileInfo tradeBufferFile = new FileInfo(tradebuffer);
+                if (tradeBufferFile.Exists)
                 {
-                    if (!fgg.LastWriteTime.ToString("yyyyMMdd").Equals(DateTime.Now.ToString("yyyyMMdd")))
+                    if (!tradeBufferFile.LastWriteTime.ToString("yyyyMMdd").Equals(DateTime.Now.ToString("yyyyMMdd")))
                     {
-                        fgg.Delete();
+                        tradeBufferFile.Delete();
                     }
                     else
                     {
@@ -285,7 +285,6 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
                     {
                         if (info.FieldType.Name.Equals("String"))
                         {
-                            string s = info.Name;
                             info.SetValue(si, decode(br.ReadString()));
                         }
                     }
@@ -315,7 +314,6 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
                     {
                         if (info.FieldType.Name.Equals("String"))
                         {
-                            string s = info.Name;
                             info.SetValue(wo, decode(br.ReadString()));
                         }
                     }
@@ -796,9 +794,9 @@ namespace HttpTrade.Zenvovel.MEBS.Lib
                     {
                         if (!curTradeDay.Equals(r.Result.TradeDay))
                         {
-                            FileInfo fgg = new FileInfo(tradebuffer);
-                            if (fgg.Exists)
-                                fgg.Delete();
+                            FileInfo tradeBufferFile = new FileInfo(tradebuffer);
+                            if (tradeBufferFile.Exists)
+                                tradeBufferFile.Delete();
                             Dispose();
                         }
                     }
