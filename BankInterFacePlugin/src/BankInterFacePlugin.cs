@@ -474,8 +474,8 @@ namespace BankInterFacePlugin
             Hashtable htSys = myHost.ConfigurationInfo.getSection("Systems");
             // Any CurServer value other than 0 selects the Netcom list and files, including a
             // missing or unparsable value if Tools.StrToInt maps it to something other than 0.
-            int traderType = Tools.StrToInt((string)htSys["CurServer"]);
-            if (traderType == 0)//当前默认是电信服务器
+            int netType = Tools.StrToInt((string)htSys["CurServer"]);
+            if (netType == 0)//当前默认是电信服务器
             {
                 curServer = Tools.StrToInt(curTelecom);
                 xnAllServer = xeConfigInfo.SelectSingleNode("AllTelecomServer");
@@ -499,7 +499,7 @@ namespace BankInterFacePlugin
             // through this.Port.
             GetCommunicationUrl(curServer, ip);
 
-            if (traderType == 0)
+            if (netType == 0)
             {
                 cl.Initialization(filePath, standbyFilePath, this.Port);
             }

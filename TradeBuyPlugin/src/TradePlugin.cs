@@ -254,12 +254,12 @@ namespace TradeBuyPlugin
             myIsEnable = Tools.StrToBool(strEnable);
             myText = strText;
 
-            Hashtable htConfigInfo1 = myHost.ConfigurationInfo.getSection("Systems");
-            int flag = Tools.StrToInt((string)htConfigInfo1["CurServer"]);
+            Hashtable htSys = myHost.ConfigurationInfo.getSection("Systems");
+            int netType = Tools.StrToInt((string)htSys["CurServer"]);
             // CurServer 0 selects the telecom server list and files; any other value selects the
-            // netcom ones. The same flag picks the line files further down, so both choices stay
+            // netcom ones. The same value picks the line files further down, so both choices stay
             // paired.
-            if (flag == 0)
+            if (netType == 0)
             {
                 curServer = Tools.StrToInt(strCurTelecomServer);
                 xnAllServer = xmlRoot.SelectSingleNode("AllTelecomServer");
@@ -282,7 +282,7 @@ namespace TradeBuyPlugin
             // builds has no host and is replaced at the line-selection step.
             GetCommunicationUrl(curServer, ip);
 
-            if (flag == 0)
+            if (netType == 0)
             {
                 cl.Initialization(filePath, standbyFilePath, this.Port);
             }
@@ -380,29 +380,29 @@ namespace TradeBuyPlugin
                 logoninfoVO.Password = myHost.SysLogonInfo.Password;
                 logoninfoVO.RegisterWord = myHost.SysLogonInfo.RegisterWord;
                 logoninfoVO.VersionInfo = myHost.SysLogonInfo.VersionInfo;
-                LogonResponseVO logoninfoVO2 = tradeLibrary.Logon(logoninfoVO);
+                LogonResponseVO logonResponseVO = tradeLibrary.Logon(logoninfoVO);
                 // Success requires a non-null response with RetCode 0. The server's last-login and
                 // prompt fields are then copied into the host's SysLogonInfo for the host to show.
-                if ((logoninfoVO2 != null) && (logoninfoVO2.RetCode == 0))
+                if ((logonResponseVO != null) && (logonResponseVO.RetCode == 0))
                 {
                     bLogOn = true;
                     // Once set, Dispose sends a logoff. Nothing in this class resets it to false.
                     isLogin = true;
-                    myHost.SysLogonInfo.LastTime = logoninfoVO2.LastTime;
-                    myHost.SysLogonInfo.LastIP = logoninfoVO2.LastIP;
-                    myHost.SysLogonInfo.ChgPWD = logoninfoVO2.ChgPWD;
-                    myHost.SysLogonInfo.EnabledFlag = logoninfoVO2.EnabledFlag;
-                    myHost.SysLogonInfo.DialogMsg = logoninfoVO2.DialogMsg;
-                    myHost.SysLogonInfo.DialogTitle = logoninfoVO2.DialogTitle;
-                    myHost.SysLogonInfo.OpenUrl = logoninfoVO2.OpenUrl;
-                    myHost.SysLogonInfo.BtnOneMessage = logoninfoVO2.BtnOneMessage;
-                    myHost.SysLogonInfo.BtnTwoMessage = logoninfoVO2.BtnTwoMessage;
-                    myHost.SysLogonInfo.BtnOneType = logoninfoVO2.BtnOneType;
-                    myHost.SysLogonInfo.BtnTwoType = logoninfoVO2.BtnTwoType;
+                    myHost.SysLogonInfo.LastTime = logonResponseVO.LastTime;
+                    myHost.SysLogonInfo.LastIP = logonResponseVO.LastIP;
+                    myHost.SysLogonInfo.ChgPWD = logonResponseVO.ChgPWD;
+                    myHost.SysLogonInfo.EnabledFlag = logonResponseVO.EnabledFlag;
+                    myHost.SysLogonInfo.DialogMsg = logonResponseVO.DialogMsg;
+                    myHost.SysLogonInfo.DialogTitle = logonResponseVO.DialogTitle;
+                    myHost.SysLogonInfo.OpenUrl = logonResponseVO.OpenUrl;
+                    myHost.SysLogonInfo.BtnOneMessage = logonResponseVO.BtnOneMessage;
+                    myHost.SysLogonInfo.BtnTwoMessage = logonResponseVO.BtnTwoMessage;
+                    myHost.SysLogonInfo.BtnOneType = logonResponseVO.BtnOneType;
+                    myHost.SysLogonInfo.BtnTwoType = logonResponseVO.BtnTwoType;
                 }
                 else
                 {
-                    info = "登录失败！" + logoninfoVO2.RetMessage;
+                    info = "登录失败！" + logonResponseVO.RetMessage;
                 }
                 #endregion
             }
@@ -500,9 +500,9 @@ namespace TradeBuyPlugin
                 #region 客户端权限验证
 
 
-                TradeInterface.Zenvovel.DataVO.ResponseVO responseVO1 = tradeLibrary.CheckUser(myHost.SysLogonInfo.TraderID);
+                TradeInterface.Zenvovel.DataVO.ResponseVO responseVO = tradeLibrary.CheckUser(myHost.SysLogonInfo.TraderID);
 
-                if ((responseVO1 != null) && (responseVO1.RetCode == 0))
+                if ((responseVO != null) && (responseVO.RetCode == 0))
                 {
                     bLogOn = true;
                     // CheckUser also sets isLogin, so Dispose sends a logoff even if Logon was
@@ -512,7 +512,7 @@ namespace TradeBuyPlugin
                 }
                 else
                 {
-                    info = "没配权限或登录已超时！"+ responseVO1.RetMessage;
+                    info = "没配权限或登录已超时！"+ responseVO.RetMessage;
                 }
 
                 #endregion
@@ -549,16 +549,16 @@ namespace TradeBuyPlugin
                 #region 客户端退出
 
 
-                TradeInterface.Zenvovel.DataVO.ResponseVO responseVO2 = tradeLibrary.Logoff(myHost.SysLogonInfo.TraderID);
+                TradeInterface.Zenvovel.DataVO.ResponseVO responseVO = tradeLibrary.Logoff(myHost.SysLogonInfo.TraderID);
 
-                if ((responseVO2 != null) && (responseVO2.RetCode == 0))
+                if ((responseVO != null) && (responseVO.RetCode == 0))
                 {
                     bLogOff = true;
                     info = "注销成功！";
                 }
                 else
                 {
-                    info = "注销失败！" + responseVO2.RetMessage;
+                    info = "注销失败！" + responseVO.RetMessage;
                 }
                 #endregion
             }
@@ -744,9 +744,7 @@ namespace TradeBuyPlugin
         /// </summary>
         private void setScreenSize()
         {
-            ScreenSize temp_screenSize = new ScreenSize();
-            temp_screenSize = getScreenSize();
-            setSize(temp_screenSize);
+            setSize(getScreenSize());
         }
 
         #region 窗口大小类
@@ -821,13 +819,13 @@ namespace TradeBuyPlugin
             //保存交易界面里的数据
             if (myPreLoginForm != null && myPreLoginForm.IsDisposed == false)
             {
-                MainForm tt = (MainForm)myPreLoginForm;
-                tt.CloseMainForm();
+                MainForm mainForm = (MainForm)myPreLoginForm;
+                mainForm.CloseMainForm();
             }
             if (myloggedForm != null && myloggedForm.IsDisposed == false)
             {
-                MainForm tt = (MainForm)myloggedForm;
-                tt.CloseMainForm();
+                MainForm mainForm = (MainForm)myloggedForm;
+                mainForm.CloseMainForm();
             }
 
             // Forms are closed first so their data is saved; a failed logoff is only logged and

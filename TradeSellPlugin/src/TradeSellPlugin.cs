@@ -398,11 +398,11 @@ namespace TradeSellPlugin{
             if (currentNo == 0)
             {
                 //初始化测试线路规则值, 并做一次网络检测
-                cl.Initialization(filePath, standbyFilePath, (int)Port);
+                cl.Initialization(filePath, standbyFilePath, Port);
             }
             else
             {
-                cl.Initialization(netFilePath, netStandbyFilePath, (int)Port);
+                cl.Initialization(netFilePath, netStandbyFilePath, Port);
             }
 
             //获取IP
@@ -705,19 +705,19 @@ namespace TradeSellPlugin{
 
                     try
                     {
-                        MainForm tm = new MainForm();
+                        MainForm mainForm = new MainForm();
                         //设置插件的窗体样式标记
                         TradeClientAppSell.Library.InterFace.TopLevel = false;
                         //去掉 用户信息
-                        tm.toolStrip.Items.RemoveAt(tm.toolStrip.Items.Count - 1);
-                        tm.MinLineEvent+=new TradeClientAppSell.Library.InterFace.CommodityInfoEventHander(mainForm_MinLineEvent);
-                        tm.KLineEvent +=new TradeClientAppSell.Library.InterFace.CommodityInfoEventHander(mainForm_KLineEvent);
-                        tm.LockFormEvent+=new EventHandler(mainForm_LockFormEvent);
+                        mainForm.toolStrip.Items.RemoveAt(mainForm.toolStrip.Items.Count - 1);
+                        mainForm.MinLineEvent+=new TradeClientAppSell.Library.InterFace.CommodityInfoEventHander(mainForm_MinLineEvent);
+                        mainForm.KLineEvent +=new TradeClientAppSell.Library.InterFace.CommodityInfoEventHander(mainForm_KLineEvent);
+                        mainForm.LockFormEvent+=new EventHandler(mainForm_LockFormEvent);
                         //换服务
-                        tm.ChangeServerEvent += new EventHandler(mainForm_ChangeServerEvent);
+                        mainForm.ChangeServerEvent += new EventHandler(mainForm_ChangeServerEvent);
                         // If construction throws, info holds the error and myLoginedForm keeps its
                         // old value, which may be null or a disposed form.
-                        this.myLoginedForm = tm;
+                        this.myLoginedForm = mainForm;
                     }
                     catch (Exception ex)
                     {
@@ -823,9 +823,7 @@ namespace TradeSellPlugin{
 
         private void setScreenSize()
         {
-            ScreenSize screenSize = new ScreenSize();
-            screenSize = this.getScreenSize();
-            this.setSize(screenSize);
+            this.setSize(this.getScreenSize());
         }
 
         private class ScreenSize
