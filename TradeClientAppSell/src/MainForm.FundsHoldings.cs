@@ -250,7 +250,7 @@ namespace TradeClientAppSell
             // waits.
             ThreadPool.QueueUserWorkItem(wcl, null);
         }
-        private void QueryFundsInfo(Object _commodityID)
+        private void QueryFundsInfo(Object state)
         {
             FirmInfoResponseVO firmInfoResponseVO = dataProcess.QueryFundsInfo();
             // HandleCreated runs before Invoke, because Invoke needs the form's window handle to
@@ -278,7 +278,7 @@ namespace TradeClientAppSell
             string codeStr = string.Empty;
             for (int i = 0; i < firmInfoResponseVO.CDS.Count; i++)
             {
-                Code codeVO = (Code)firmInfoResponseVO.CDS[i];
+                Code codeVO = firmInfoResponseVO.CDS[i];
                 // Each code is followed by "/". Example: codes A and B give "A/B/". No codes give
                 // an empty string, and the Code row is then skipped.
                 codeStr = codeStr + codeVO.CD + "/";
@@ -753,11 +753,11 @@ namespace TradeClientAppSell
                     }
                 }
             }
-            catch (Exception eee)
+            catch (Exception ex)
             {
                 // Any error while building the list, including a missing item entry, is shown in a
                 // message box, and the controls are still re-enabled below.
-                MessageBox.Show(eee.Message);
+                MessageBox.Show(ex.Message);
             }
             EnableControls(true, "数据查询完毕");
 		}
@@ -870,7 +870,7 @@ namespace TradeClientAppSell
         private void DgHoldingFill(DataSet holdingDataSet)
         {
             // The table must be named "Holding", or the DataView is built on a null table.
-            DataView set = new DataView(holdingDataSet.Tables["Holding"]) ;
+            DataView dataView = new DataView(holdingDataSet.Tables["Holding"]) ;
             // " 1=1 " is an always-true base, so each optional condition can simply append " and
             // ...".
             string rowfilter = " 1=1 ";
@@ -886,11 +886,11 @@ namespace TradeClientAppSell
             {
                 rowfilter = rowfilter + " and TransactionsCode= '" + comboTrancF4.Text.Replace("'", "''") + "'";
             }
-            set.RowFilter = rowfilter;
+            dataView.RowFilter = rowfilter;
 
             // The view is bound before the total is added, so the grid shows the total row too.
-            dgHoldingCollect.DataSource = set;
-            DataViewAddHoldingSum(set);
+            dgHoldingCollect.DataSource = dataView;
+            DataViewAddHoldingSum(dataView);
 
             for (int i = 0; i < dgHoldingCollect.Columns.Count; i++)
             {
@@ -928,7 +928,7 @@ namespace TradeClientAppSell
         private void DgHoldDetailFill(DataSet holdingDetailDataSet)
         {
             // The table must be named "HoldingDetail".
-            DataView set = new DataView(holdingDetailDataSet.Tables["HoldingDetail"]);
+            DataView dataView = new DataView(holdingDetailDataSet.Tables["HoldingDetail"]);
             string rowfilter = " 1=1 ";
             //外汇类型
             if (comboCommodityF4.SelectedIndex != 0)
@@ -950,13 +950,13 @@ namespace TradeClientAppSell
             {
                 rowfilter = rowfilter + " and B_S = '" + Global.BuySellStrArr[2] + "' ";
             }
-            set.RowFilter = rowfilter;
+            dataView.RowFilter = rowfilter;
 
-            dgHoldingDetail.DataSource = set;
+            dgHoldingDetail.DataSource = dataView;
 
             // The detail total is added after the filter, so it sums only the rows that remain
             // visible.
-            DataViewAddDetailHoldingSum(set);
+            DataViewAddDetailHoldingSum(dataView);
             
             for (int i = 0; i < dgHoldingDetail.Columns.Count; i++)
             {

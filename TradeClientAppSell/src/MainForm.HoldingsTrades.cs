@@ -167,7 +167,7 @@ namespace TradeClientAppSell
                 dataView.AllowNew = true;
                 int GoodsQty = 0;
                 int Cur_Open = 0;
-                double Market = 0;
+                double Margin = 0;
                 if (!dataView.Table.Columns.Contains("AutoID"))
                 {
                     dataView.Table.Columns.Add(new DataColumn("AutoID", typeof(int)));
@@ -178,7 +178,7 @@ namespace TradeClientAppSell
                     dataView[i].Row["AutoID"] = 1;
                     GoodsQty += int.Parse(dataView[i].Row["GoodsQty"].ToString());
                     Cur_Open += int.Parse(dataView[i].Row["Cur_Open"].ToString());
-                    Market += Double.Parse(dataView[i].Row["Margin"].ToString());
+                    Margin += Double.Parse(dataView[i].Row["Margin"].ToString());
                 }
 
                 DataRowView drv = dataView.AddNew();
@@ -186,7 +186,7 @@ namespace TradeClientAppSell
                 drv["TransactionsCode"] = "共" + (dataView.Count - 1) + "条";
                 drv["Cur_Open"] = Cur_Open;
                 drv["GoodsQty"] = GoodsQty;
-                drv["Margin"] = Market.ToString("n");
+                drv["Margin"] = Margin.ToString("n");
                 drv["AutoID"] = 100;
                 drv.EndEdit();
                 ((CurrencyManager)BindingContext[dataView]).Refresh();
@@ -339,7 +339,7 @@ namespace TradeClientAppSell
         /// the commodity was found, and the market may already be selected even when it returns
         /// false. A header click (row -1) returns false.
         /// </summary>
-        private bool setValue(DataGridView dgHoldingDetail, DataGridViewCellEventArgs e)
+        private bool setValue(DataGridView dg, DataGridViewCellEventArgs e)
         {
             bool indextFlag = false;
             if (e.RowIndex != -1)
@@ -347,7 +347,7 @@ namespace TradeClientAppSell
 
                 // Clicking the totals row only clears the info text; the market and commodity
                 // search still runs.
-                if (dgHoldingDetail.Rows[e.RowIndex].Cells[0].Value.ToString().Trim() == "合计")
+                if (dg.Rows[e.RowIndex].Cells[0].Value.ToString().Trim() == "合计")
                 {
                     FillInfoText("", Global.RightColor, displayInfo);
                 }
@@ -356,7 +356,7 @@ namespace TradeClientAppSell
                     for (int i = 0; i < this.comboMarKet.Items.Count; i++)
                     {
                         AddValue addValue = (AddValue)this.comboMarKet.Items[i];
-                        if (dgHoldingDetail["Market", e.RowIndex].Value.ToString().Trim().Equals(addValue.Value))
+                        if (dg["Market", e.RowIndex].Value.ToString().Trim().Equals(addValue.Value))
                         {
 
                             this.comboMarKet.SelectedIndex = i;
@@ -366,7 +366,7 @@ namespace TradeClientAppSell
 
                     for (int i = 0; i < this.comboCommodity.Items.Count; i++)
                     {
-                        if (dgHoldingDetail["CommodityID", e.RowIndex].Value.ToString().Trim().Equals(GetCommodityID(this.comboCommodity.Items[i].ToString())))
+                        if (dg["CommodityID", e.RowIndex].Value.ToString().Trim().Equals(GetCommodityID(this.comboCommodity.Items[i].ToString())))
                         {
                             this.comboCommodity.SelectedIndex = i;
                             indextFlag = true;
@@ -381,7 +381,7 @@ namespace TradeClientAppSell
 
                         string commodityID = this.GetCommodityID(this.comboCommodity.Items[i].ToString().Trim());
 
-                        if (dgHoldingDetail["CommodityID", e.RowIndex].Value.ToString().Trim().Equals(commodityID))
+                        if (dg["CommodityID", e.RowIndex].Value.ToString().Trim().Equals(commodityID))
                         {
                             this.comboCommodity.SelectedIndex = i;
                             indextFlag = true;
@@ -418,8 +418,8 @@ namespace TradeClientAppSell
             {
                 for (int i = 0; i < dg.Rows.Count; i++)
                 {
-                    string tempLoss = dg.Rows[i].Cells[0].Value.ToString().Trim();
-                    if (tempLoss == "合计")
+                    string tempStr = dg.Rows[i].Cells[0].Value.ToString().Trim();
+                    if (tempStr == "合计")
                     {
                         double Loss = Convert.ToDouble(dg.Rows[i].Cells["NewPriceLP"].Value.ToString());
                         if (Loss >= 0)
@@ -694,14 +694,14 @@ namespace TradeClientAppSell
                 {
                     // Columns with no entry in m_htItemInfo keep their default settings. Columns
                     // whose name plus ";" does not appear in m_strItems are hidden.
-                    ColItemInfo ciftemInfo = (ColItemInfo)tradeItemInfo.m_htItemInfo[dgTrade.Columns[i].Name];
-                    if (ciftemInfo != null)
+                    ColItemInfo colItemInfo = (ColItemInfo)tradeItemInfo.m_htItemInfo[dgTrade.Columns[i].Name];
+                    if (colItemInfo != null)
                     {
-                        dgTrade.Columns[i].HeaderText = ciftemInfo.name;
-                        dgTrade.Columns[i].MinimumWidth = ciftemInfo.width;
-                        dgTrade.Columns[i].FillWeight = ciftemInfo.width;
-                        dgTrade.Columns[i].DefaultCellStyle.Format = ciftemInfo.format;
-                        if (ciftemInfo.sortID == 1)
+                        dgTrade.Columns[i].HeaderText = colItemInfo.name;
+                        dgTrade.Columns[i].MinimumWidth = colItemInfo.width;
+                        dgTrade.Columns[i].FillWeight = colItemInfo.width;
+                        dgTrade.Columns[i].DefaultCellStyle.Format = colItemInfo.format;
+                        if (colItemInfo.sortID == 1)
                         {
                             dgTrade.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
                         }
@@ -758,15 +758,15 @@ namespace TradeClientAppSell
 
                 for (int i = 0; i < dgTradeSum.Columns.Count; i++)
                 {
-                    ColItemInfo ciftemInfo = (ColItemInfo)tradeSumItemInfo.m_htItemInfo[dgTradeSum.Columns[i].Name];
-                    if (ciftemInfo != null)
+                    ColItemInfo colItemInfo = (ColItemInfo)tradeSumItemInfo.m_htItemInfo[dgTradeSum.Columns[i].Name];
+                    if (colItemInfo != null)
                     {
-                        dgTradeSum.Columns[i].HeaderText = ciftemInfo.name;
-                        dgTradeSum.Columns[i].MinimumWidth = ciftemInfo.width;
-                        dgTradeSum.Columns[i].FillWeight = ciftemInfo.width;
-                        dgTradeSum.Columns[i].DefaultCellStyle.Format = ciftemInfo.format;
+                        dgTradeSum.Columns[i].HeaderText = colItemInfo.name;
+                        dgTradeSum.Columns[i].MinimumWidth = colItemInfo.width;
+                        dgTradeSum.Columns[i].FillWeight = colItemInfo.width;
+                        dgTradeSum.Columns[i].DefaultCellStyle.Format = colItemInfo.format;
 
-                        if (ciftemInfo.sortID == 1)
+                        if (colItemInfo.sortID == 1)
                         {
                             dgTradeSum.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
                         }

@@ -44,10 +44,10 @@ namespace TradeClientAppSell
             //是否显示交易委托单;1-纸质委托1-纸质委托标签(待用)+(ExpertOrder)标签；2-非纸质委托+(ExpertOrder)标签；3-不显示交易单+(ExpertOrder)标签;
             if (Global.HTConfig.ContainsKey("BillType"))
             {
-                string skinStr = (string)Global.HTConfig["BillType"];
+                string billType = (string)Global.HTConfig["BillType"];
                 // A missing, empty or "0" BillType removes the bill button. When the key itself is
                 // absent, the button is kept.
-                if (skinStr == null || skinStr.Length == 0 || skinStr == "0")//正常委托
+                if (billType == null || billType.Length == 0 || billType == "0")//正常委托
                 {
                     toolStrip.Items.Remove(toolStripButtonBill);
                 }
@@ -359,19 +359,18 @@ namespace TradeClientAppSell
         /// <summary>
         /// 主窗口随分辨率改变，自动调整宽度
         /// </summary>
-        private void frmRRegister_Resize()
+        private void ResizeToScreenWidth()
         {
             // Only two screen widths are special-cased: exactly 800 and exactly 1024. At 1024
             // nothing changes. Any other width shrinks tabMain to whatever remains after the two
             // side group boxes and a 15 px margin.
-            decimal f1 = Convert.ToDecimal(800);
 
-            if (Convert.ToDecimal(Global.screenWidth) / f1 == 1)
+            if (Convert.ToDecimal(Global.screenWidth) / Convert.ToDecimal(800) == 1)
             {
-                // f2 is the ratio of tabMain's current width to the space left of groupBoxOrder.
+                // widthRatio is the ratio of tabMain's current width to the space left of groupBoxOrder.
                 // It is taken before tabMain is resized, and every control on TabPageF6 is then
                 // scaled by it. For example, 600/(800-200) = 1.0 leaves them unchanged.
-                decimal f2 = Convert.ToDecimal(tabMain.Width) / Convert.ToDecimal(Global.screenWidth - groupBoxOrder.Width);
+                decimal widthRatio = Convert.ToDecimal(tabMain.Width) / Convert.ToDecimal(Global.screenWidth - groupBoxOrder.Width);
                 tabMain.Width = Global.screenWidth - groupBoxOrder.Width - groupBoxGNCommodit.Width;
 
                 info.Width = tabMain.Width - 5;
@@ -380,8 +379,8 @@ namespace TradeClientAppSell
 
                 foreach (System.Windows.Forms.Control ctrlNew in this.TabPageF6.Controls)
                 {
-                    ctrlNew.Left = Convert.ToInt32(ctrlNew.Left * f2);
-                    ctrlNew.Width = Convert.ToInt32(ctrlNew.Width * f2);
+                    ctrlNew.Left = Convert.ToInt32(ctrlNew.Left * widthRatio);
+                    ctrlNew.Width = Convert.ToInt32(ctrlNew.Width * widthRatio);
                 }
             }
             else

@@ -114,7 +114,7 @@ namespace TradeClientAppSell
             FillFilter(new ComboBox[] { comboB_S, comboB_SF3 }, new ArrayList { Global.BuySellStrArr[1], Global.BuySellStrArr[2] });
 
             SetFormSize();
-            frmRRegister_Resize();
+            ResizeToScreenWidth();
             SetControlText();
             InitControlLayout();
             //SetControlText 清空了行情区标签，之后再选藏品、查行情

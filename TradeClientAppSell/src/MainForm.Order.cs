@@ -63,7 +63,7 @@ namespace TradeClientAppSell
 
 				// Quantity must be a whole multiple of MinQty. For example, with MinQty 100, 250
 				// is rejected and 300 passes.
-				if (Convert.ToInt32(numericQty.Value) % Convert.ToInt32(commodityInfo.MinQty) != 0)
+				if (Convert.ToInt32(numericQty.Value) % commodityInfo.MinQty != 0)
 				{
 					MessageBox.Show("数量不符合要求！藏品最小变动数量为【" + commodityInfo.MinQty + "】");
 					this.FillInfoText("数量不符合要求！藏品最小变动数量为【" + commodityInfo.MinQty + "】", Global.ErrorColor, true);
@@ -419,7 +419,7 @@ namespace TradeClientAppSell
 					comboCommodity.Focus();
 					return;
 				}
-				else if (Convert.ToInt32(numericQty.Value) % Convert.ToInt32(commodityInfo.MinQty) != 0)
+				else if (Convert.ToInt32(numericQty.Value) % commodityInfo.MinQty != 0)
 				{
 					MessageBox.Show("数量不符合要求！藏品最小变动数量为【" + commodityInfo.MinQty + "】");
 					this.FillInfoText("最小数量变动为:" + commodityInfo.MinQty + "的整数倍", Global.ErrorColor, displayInfo);
@@ -583,10 +583,9 @@ namespace TradeClientAppSell
 
 			}
 			//遵照服务器时间发送的交易消息时间自增
-			TimeSpan time1 = new TimeSpan(0, 0, 1);
 			// The clock shown is the last server time advanced locally by one second per tick, not
 			// the local machine clock.
-			Global.ServerTime = Global.ServerTime + time1;
+			Global.ServerTime = Global.ServerTime + new TimeSpan(0, 0, 1);
 			time.Text = Global.ServerTime.ToLongTimeString();
 
 			//处理状态栏消息

@@ -288,7 +288,7 @@ namespace TradeClientAppSell
             ThreadPool.QueueUserWorkItem(QueryInvestorInfo, null);
         }
 
-        private void QueryInvestorInfo(object userid)
+        private void QueryInvestorInfo(object state)
         {
             InvestorInfoResponseVO investorInfo = dataProcess.GetInvestorInfo();
             // Ensures the window handle exists before Invoke, which needs it to marshal to the UI
@@ -707,10 +707,10 @@ namespace TradeClientAppSell
                             ArrayList orderRealList = new ArrayList();
                             for (int i = 0; i < orderList.Count; i++)
                             {
-                                OrderRequestVO orderRequestV2 = (OrderRequestVO) orderList[i];
-                                if (GetOppInfo(orderRequestV2))
+                                OrderRequestVO orderRequestVO = (OrderRequestVO) orderList[i];
+                                if (GetOppInfo(orderRequestVO))
                                 {
-                                    orderRealList.Add(orderRequestV2);
+                                    orderRealList.Add(orderRequestVO);
                                 }
                                 else
                                 {
@@ -740,8 +740,7 @@ namespace TradeClientAppSell
                 }
                 else
                 {
-                    string str3 = Global.M_ResourceManager.GetString("TradeStr_resultTitle");
-                    MessageBox.Show(str3, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(Global.M_ResourceManager.GetString("TradeStr_resultTitle"), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
         }
@@ -759,8 +758,7 @@ namespace TradeClientAppSell
             ResponseVO[] responseVOArr = new ResponseVO[orderArr.Count];
             for (int i = 0; i < orderArr.Count; i++)
             {
-                OrderRequestVO orderRequestV = (OrderRequestVO) orderArr[i];
-                responseVOArr[i] = dataProcess.Order(orderRequestV);
+                responseVOArr[i] = dataProcess.Order((OrderRequestVO) orderArr[i]);
             }
             ResponseVOArrCallback callback = OrderMessage6;
             HandleCreated();
