@@ -12,7 +12,7 @@ using TradeClientAppSell.Library;
 using TradeInterface.Zenvovel.DataVO;
 using Xunit;
 
-// 客户端主窗体（005）按 Program 的方式对交易服务器替身启动：窗体在自己的 STA 线程上运行，
+// 客户端主窗体按 Program 的方式对交易服务器替身启动：窗体在自己的 STA 线程上运行，
 // 处理程序在窗体线程上调用；弹出的确认框、提示框由窗体线程上的定时器按“确定”关闭并记下其文字
 public class MainFormEnv : TestEnv
 {

@@ -7,7 +7,7 @@ using PluginInterface;
 using PreventAttack;
 using Xunit;
 
-// 银行(001)、仓库(007)插件，及交易插件(006 TradeSell、002 TradeBuy)不开主窗体的各项，经示例的插件拥有者(examples/PluginHost 的 Host)对交易服务器替身运行
+// 银行、仓库插件，及交易插件(TradeSell、TradeBuy)不开主窗体的各项，经示例的插件拥有者(examples/PluginHost 的 Host)对交易服务器替身运行
 public class PluginTests : TestEnv
 {
     const string U = "000001", P = "11111111";

@@ -11,7 +11,7 @@ using TradeClientAppSell.Library;
 using TradeInterface.Zenvovel.DataVO;
 using Xunit;
 
-// 交易插件（006 TradeSell、002 TradeBuy）经示例的插件拥有者(examples/PluginHost 的 Host、HostForm)对交易服务器替身运行：
+// 交易插件（TradeSell、TradeBuy）经示例的插件拥有者(examples/PluginHost 的 Host、HostForm)对交易服务器替身运行：
 // 工作目录里放入随示例发布的文件（端口换成本次服务器的端口）；主窗体在宿主窗口里，窗口在自己的 STA 线程上。
 // 初始化、登录、修改密码见 PluginTests
 public class TradePluginTests : TestEnv
